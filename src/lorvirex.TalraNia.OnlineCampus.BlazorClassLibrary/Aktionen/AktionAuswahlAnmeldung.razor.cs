@@ -212,7 +212,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                     }
 
                 }
-                await this.OnAnmelden.InvokeAsync(this.InfoTag);
+                await this.OnAnmeldenHandler(this.InfoTag);
                 ShowWizard = false;
                 Back = false;
             }

@@ -5,8 +5,6 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Web;
     using Telerik.Blazor.Components;
-    using Telerik.Blazor.Components.DropDownList;
-    using Telerik.Blazor.Components.Upload;
     using Telerik.SvgIcons;
 
     public partial class AzubiDateien

@@ -1,8 +1,5 @@
-using lorvirex.TalraNia.DomainLayer.Core;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Ausbildungsangebote;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Azubis;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Lookup;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;

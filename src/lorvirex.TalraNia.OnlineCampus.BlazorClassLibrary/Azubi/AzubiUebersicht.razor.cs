@@ -4,7 +4,6 @@ using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Azubis;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.ViewModels;
 using Microsoft.AspNetCore.Components;
-using Telerik.DataSource.Extensions;
 
 namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi;
 

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using lorvirex.TalraNia.DomainLayer.Core;
 using lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1WebApi;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using lorvirex.TalraNia.DomainLayer.Core;
 using lorvirex.TalraNia.DomainLayer.Core.Constants;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.ViewModels.Bildungspartner;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.ViewModels;
@@ -8,9 +7,7 @@ using Telerik.Blazor;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Telerik.Blazor.Components;
 using Blazored.Video.Support;
-using lorvirex.TalraNia.DomainLayer.Core.Geschaeftsstellen;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Texte;
-using Telerik.Blazor.Components.TextBox;
 using System.ComponentModel.Design;
 
 namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Login

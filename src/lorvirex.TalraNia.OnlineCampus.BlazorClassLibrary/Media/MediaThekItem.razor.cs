@@ -1,8 +1,5 @@
 using lorvirex.TalraNia.DomainLayer.Core.Constants;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Student.Studium;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Studienmaterial;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Swu;
-using lorvirex.TalraNia.Models.Core.Entities;
 using lorvirex.TalraNia.Models.Core.Enums;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;
 using Microsoft.AspNetCore.Components;

@@ -1,7 +1,5 @@
 using Blazored.Video;
 using Blazored.Video.Support;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Student.Studium;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Swu;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;

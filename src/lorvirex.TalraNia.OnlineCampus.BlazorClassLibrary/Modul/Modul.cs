@@ -1,4 +1,3 @@
-using lorvirex.TalraNia.DomainLayer.Core;
 using lorvirex.TalraNia.DomainLayer.Core.Constants;
 using lorvirex.TalraNia.DomainLayer.Core.Enums;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels;

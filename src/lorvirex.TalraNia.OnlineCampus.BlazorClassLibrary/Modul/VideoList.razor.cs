@@ -4,7 +4,6 @@ using lorvirex.TalraNia.DomainLayer.Core.Constants;
 using lorvirex.TalraNia.DomainLayer.Core.Enums;
 using lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1DMSWebApi;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels;
-using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Shared;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Studienmaterial;
 using lorvirex.TalraNia.Models.Core.Settings;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;

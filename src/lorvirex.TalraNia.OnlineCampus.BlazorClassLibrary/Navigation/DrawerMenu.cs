@@ -16,11 +16,9 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Navigation
 	using Microsoft.Extensions.Localization;
 	using Microsoft.JSInterop;
 	using DomainLayer = lorvirex.TalraNia.DomainLayer.Core;
-	using ModelLayer = lorvirex.TalraNia.Models.Core;
 	using Telerik.Blazor;
 	using Telerik.Blazor.Components;
 	using Telerik.DataSource;
-	using Telerik.DataSource.Extensions;
 	using Microsoft.Extensions.Options;
 	using Blazored.Video;
 	using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Services;
@@ -242,7 +240,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Navigation
 		public string GetCurrentPage()
 		{
 			string absoluteUri = navigationManager.Uri.Split("?")[0];
-			string relativeUrl = absoluteUri[Math.Min(navigationManager.Uri.Length, this.navigationManager.BaseUri.Length)..];
+			string relativeUrl = absoluteUri[Math.Min(navigationManager.Uri.Length, this.navigationManager.BaseUri.Length - 1)..];
 
 			if (!String.IsNullOrWhiteSpace(relativeUrl))
 			{

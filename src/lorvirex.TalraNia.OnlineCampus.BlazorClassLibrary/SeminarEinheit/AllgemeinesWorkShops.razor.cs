@@ -1,5 +1,4 @@
 using lorvirex.TalraNia.DomainLayer.Core.Constants;
-using lorvirex.TalraNia.DomainLayer.Core.Extensions;
 using lorvirex.TalraNia.DomainLayer.Core.Services;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Veranstaltung;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1WebApi;
-using lorvirex.TalraNia.DomainLayer.Core.Utils;
 using lorvirex.TalraNia.Models.Core.Settings;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Enums;

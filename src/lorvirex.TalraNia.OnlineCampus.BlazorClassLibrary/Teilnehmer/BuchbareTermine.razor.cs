@@ -98,7 +98,7 @@ public class BuchbareTermine : ComponentBase
         builder.CloseComponent();
 
         builder.OpenComponent<TelerikTooltip>(9);
-        builder.AddComponentParameter(10, "TargetSelector", "kappa");
+        builder.AddComponentParameter(10, "TargetSelector", "#kappa");
         builder.AddComponentParameter(11, "Width", "250px");
         builder.AddComponentParameter(12, "ShowOn", tooltipShowOn);
         builder.AddComponentParameter(13, "Position", TooltipPosition.Bottom);
@@ -357,12 +357,12 @@ public class BuchbareTermine : ComponentBase
 
     private void RenderWindowContent(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "Buchen");
+        builder.OpenComponent<Buchen>(0);
         builder.AddAttribute(1, "SeminarEinheit", SelectedSeminarEinheit);
         builder.AddAttribute(2, "CloseForm", new Func<Task<bool>>(async () => await Task.Run(() => showBuchungsWindow = false)));
         builder.AddAttribute(3, "OnSeminarEinheitBuchen", new Func<TeilnehmerEvent, Task>(OnAnmelden));
         builder.AddAttribute(4, "Settings", Settings);
-        builder.CloseElement();
+        builder.CloseComponent();
     }
 
     #endregion Darstellung

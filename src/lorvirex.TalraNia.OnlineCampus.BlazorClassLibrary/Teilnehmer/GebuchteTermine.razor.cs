@@ -8,7 +8,6 @@ using Microsoft.JSInterop;
 using System.Linq.Expressions;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;
-using Telerik.DataSource.Extensions;
 using Telerik.DataSource;
 using static lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1WebApi.TexteHttpClient;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;
@@ -67,7 +66,8 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer
             "TeilnehmerCampus_Veranstaltung_GebuchteVeranstaltungen_NurUnterlagen",
             "TeilnehmerCampus_Veranstaltung_GebuchteVeranstaltungen_OnlineTutoriumBereitsTeilgenommen",
             "TeilnehmerCampus_Veranstaltung_GebuchteVeranstaltungen_VeranstaltungAbgesagt",
-            "TeilnehmerCampus_Veranstaltung_GebuchteVeranstaltungen_VeranstaltungBereitsTeilgenommen"
+            "TeilnehmerCampus_Veranstaltung_GebuchteVeranstaltungen_VeranstaltungBereitsTeilgenommen",
+            "TeilnehmerCampus_Veranstaltung_AnAbmelden_Angemeldet"
           };
 
         public bool HasToolBar => ShowDatumFilter || ShowSearch;

@@ -201,7 +201,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer
 
         private void RenderLeistungenContent(RenderTreeBuilder builder, ContentTemplateItem item)
         {
-            builder.OpenElement(0, "TeilnehmerLeistungenContent");
+            builder.OpenComponent<TeilnehmerLeistungenContent>(0);
             builder.AddAttribute(1, "contentTemplateItem", item);
             builder.AddAttribute(2, "Abschlussarbeiten", Abschlussarbeiten);
             builder.AddAttribute(3, "AngemeldeteLeistungen", AngemeldeteLeistungen);
@@ -239,7 +239,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer
             builder.AddAttribute(35, "Webpruefungen", Webpruefungen);
             builder.AddAttribute(36, "Webtests", Webtests);
             builder.AddAttribute(37, "Zertifikate", Zertifikate);
-            builder.CloseElement();
+            builder.CloseComponent();
         }
 
         protected override async Task OnParametersSetAsync()

@@ -1,0 +1,6 @@
+namespace lorvirex.TalraNia.DomainLayer.Core.Constants;
+
+public static class DokumentenTyp
+{
+    public const int MP3 = 17;
+}

@@ -1,0 +1,8 @@
+namespace lorvirex.TalraNia.DomainLayer.Core.Enums;
+
+public enum LernblitzTyp
+{
+    Html,
+    MP4,
+    Vertikal
+}

@@ -1,0 +1,6 @@
+namespace lorvirex.TalraNia.DomainLayer.Core;
+
+public enum OCTrackingTypes
+{
+    LinkClicked
+}

@@ -1,0 +1,6 @@
+namespace lorvirex.TalraNia.DomainLayer.Core.Services;
+
+public class MaterialDownloadedEventArgs : EventArgs
+{
+    public object Item { get; set; } = null!;
+}

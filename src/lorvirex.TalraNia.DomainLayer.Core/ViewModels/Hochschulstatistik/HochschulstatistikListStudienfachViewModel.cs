@@ -1,0 +1,6 @@
+namespace lorvirex.TalraNia.DomainLayer.Core.ViewModels.Hochschulstatistik;
+
+public class HochschulstatistikListStudienfachViewModel
+{
+    public string Name { get; set; } = "";
+}

@@ -1,0 +1,5 @@
+namespace lorvirex.TalraNia.DomainLayer.Core.ViewModels;
+
+public class TeilnehmerAnmeldungViewModel
+{
+}

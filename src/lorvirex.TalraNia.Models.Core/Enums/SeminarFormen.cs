@@ -1,0 +1,11 @@
+namespace lorvirex.TalraNia.Models.Core.Enums;
+
+public enum SeminarFormen
+{
+    Pruefung,
+    Klausur,
+    Webinar,
+    OnlineSeminar,
+    Seminar,
+    OnlineTutorium
+}
