@@ -50,42 +50,44 @@ internal sealed class DialogHost : ComponentBase, IDisposable
 
         builder.OpenElement(0, "div");
         builder.AddAttribute(1, "class", "k-overlay");
+        builder.AddAttribute(2, "style", "position:fixed;inset:0;z-index:20000;background:rgba(0,0,0,.5)");
         builder.CloseElement();
 
-        builder.OpenElement(2, "div");
+        builder.OpenElement(3, "div");
         builder.SetKey(request);
-        builder.AddAttribute(3, "class", "k-window k-dialog");
-        builder.AddAttribute(4, "role", "dialog");
-        builder.AddAttribute(5, "aria-modal", "true");
+        builder.AddAttribute(4, "class", "k-window k-dialog");
+        builder.AddAttribute(5, "role", "alertdialog");
+        builder.AddAttribute(6, "aria-modal", "true");
+        builder.AddAttribute(7, "style", "position:fixed;top:50%;left:50%;transform:translate(-50%,-50%);z-index:20001;background:#fff;min-width:300px");
 
-        builder.OpenElement(6, "div");
-        builder.AddAttribute(7, "class", "k-window-titlebar");
-        builder.OpenElement(8, "span");
-        builder.AddAttribute(9, "class", "k-window-title");
-        builder.AddContent(10, request.Title);
+        builder.OpenElement(8, "div");
+        builder.AddAttribute(9, "class", "k-window-titlebar");
+        builder.OpenElement(10, "span");
+        builder.AddAttribute(11, "class", "k-window-title");
+        builder.AddContent(12, request.Title);
         builder.CloseElement();
         builder.CloseElement();
 
-        builder.OpenElement(11, "div");
-        builder.AddAttribute(12, "class", "k-window-content");
-        builder.AddContent(13, request.Text);
+        builder.OpenElement(13, "div");
+        builder.AddAttribute(14, "class", "k-window-content");
+        builder.AddContent(15, request.Text);
         builder.CloseElement();
 
-        builder.OpenElement(14, "div");
-        builder.AddAttribute(15, "class", "k-dialog-actions");
-        builder.OpenElement(16, "button");
-        builder.AddAttribute(17, "type", "button");
-        builder.AddAttribute(18, "class", "k-button k-button-primary");
-        builder.AddAttribute(19, "onclick", EventCallback.Factory.Create(this, () => Dialogs.Close(request, true)));
-        builder.AddContent(20, request.OkText);
+        builder.OpenElement(16, "div");
+        builder.AddAttribute(17, "class", "k-dialog-actions");
+        builder.OpenElement(18, "button");
+        builder.AddAttribute(19, "type", "button");
+        builder.AddAttribute(20, "class", "k-button k-button-primary");
+        builder.AddAttribute(21, "onclick", EventCallback.Factory.Create(this, () => Dialogs.Close(request, true)));
+        builder.AddContent(22, request.OkText);
         builder.CloseElement();
         if (request.CancelText != null)
         {
-            builder.OpenElement(21, "button");
-            builder.AddAttribute(22, "type", "button");
-            builder.AddAttribute(23, "class", "k-button");
-            builder.AddAttribute(24, "onclick", EventCallback.Factory.Create(this, () => Dialogs.Close(request, false)));
-            builder.AddContent(25, request.CancelText);
+            builder.OpenElement(23, "button");
+            builder.AddAttribute(24, "type", "button");
+            builder.AddAttribute(25, "class", "k-button");
+            builder.AddAttribute(26, "onclick", EventCallback.Factory.Create(this, () => Dialogs.Close(request, false)));
+            builder.AddContent(27, request.CancelText);
             builder.CloseElement();
         }
         builder.CloseElement();

@@ -22,14 +22,16 @@ telerikStandIn.unmatchMedia = function (id) {
     if (l) { l.mql.removeEventListener('change', l.handler); delete telerikStandIn._mediaListeners[id]; }
 };
 
-// Popover: places the element below the element matched by anchorSelector.
+// Popover: places the element below the element matched by anchorSelector (relative to its offset parent).
 telerikStandIn.positionPopover = function (element, anchorSelector, offset) {
     var anchor = anchorSelector ? document.querySelector(anchorSelector) : null;
     if (!element || !anchor) { return; }
-    var r = anchor.getBoundingClientRect();
     element.style.position = 'absolute';
-    element.style.left = (r.left + window.scrollX) + 'px';
-    element.style.top = (r.bottom + window.scrollY + (offset || 0)) + 'px';
+    var parent = element.offsetParent || document.body;
+    var p = parent.getBoundingClientRect();
+    var r = anchor.getBoundingClientRect();
+    element.style.left = (r.left - p.left + parent.scrollLeft) + 'px';
+    element.style.top = (r.bottom - p.top + parent.scrollTop + (offset || 0)) + 'px';
 };
 
 // Click outside: calls dotnetRef.OnOutsideClick() when a click lands outside element
