@@ -84,6 +84,7 @@ public class TelerikGrid<TItem> : ComponentBase, IGridHost, IDisposable
     private bool collectingColumns = true;
     private bool rebuildColumns;
     private int columnsKey;
+    private int collectedKey = -1;
 
     private List<SortDescriptor> sorts = new();
     private List<IFilterDescriptor> filters = new();
@@ -277,7 +278,6 @@ public class TelerikGrid<TItem> : ComponentBase, IGridHost, IDisposable
             rebuildColumns = false;
             columnsKey++;
             columns.Clear();
-            collectingColumns = true;
         }
 
         var css = "k-grid telerik-grid";
@@ -309,6 +309,14 @@ public class TelerikGrid<TItem> : ComponentBase, IGridHost, IDisposable
 
     private void RenderInsideCascade(RenderTreeBuilder builder)
     {
+        if (collectedKey != columnsKey)
+        {
+            // This render creates a fresh set of declarations: they register in declaration order during
+            // its diff, until the body (rendered after them) ends the collection.
+            collectedKey = columnsKey;
+            collectingColumns = true;
+        }
+
         // The declarations (columns, settings, export) first; they render nothing visible.
         builder.OpenElement(0, "div");
         builder.SetKey(columnsKey);
