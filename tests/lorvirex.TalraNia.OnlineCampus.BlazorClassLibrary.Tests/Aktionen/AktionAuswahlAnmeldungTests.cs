@@ -1,0 +1,74 @@
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen;
+using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Tests.Helpers;
+
+namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Tests.Aktionen;
+
+public class AktionAuswahlAnmeldungTests : CampusTestContext, IClassFixture<Backend>
+{
+    private static readonly TimeSpan Warten = TimeSpan.FromSeconds(10);
+
+    private readonly Backend backend;
+
+    public AktionAuswahlAnmeldungTests(Backend backend)
+    {
+        this.backend = backend;
+        backend.AddClients(Services);
+    }
+
+    private IRenderedComponent<AktionAuswahlAnmeldung> RenderAndChoose(string headline)
+    {
+        var cut = Render<AktionAuswahlAnmeldung>();
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tr.k-master-row").Count), Warten);
+        Assert.Contains("15.01.2027\u00a017:00\u00a0Uhr", cut.FindAll("tr.k-master-row")[0].TextContent);
+        cut.FindAll("tr.k-master-row").Single(r => r.TextContent.Contains(headline)).QuerySelector("button")!.Click();
+        cut.WaitForAssertion(() => Assert.Equal(headline, cut.Find("h3").TextContent), Warten);
+        return cut;
+    }
+
+    [Fact]
+    public void Chosen_Aktion_is_registered_at_the_backend_and_the_closing_text_shown()
+    {
+        var cut = RenderAndChoose("Infotag Online-Studium");
+
+        cut.Find("select#Anrede").Change("Frau");
+        cut.Find("#Vorname").Input("Lena");
+        cut.Find("#Name").Input("Vogt");
+        cut.Find("#mail").Input("lena.vogt@example.de");
+        cut.Find("#land").Input("Deutschland");
+        cut.Find("#plz").Change("10115");
+        cut.WaitForAssertion(() => Assert.Equal("Berlin", cut.Find("#ort").GetAttribute("value")), Warten);
+        cut.Find("#Option_2").Change(true);
+        cut.Find("#Datenschutz").Change(true);
+        cut.Find("form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains(
+            "Lena Vogt <lena.vogt@example.de>, Aktion 101, Termin 1011", string.Join("\n", backend.Log)), Warten);
+        cut.WaitForAssertion(() => Assert.Contains("Vielen Dank für Deine Anmeldung.", cut.Markup), Warten);
+        Assert.Empty(cut.FindAll("form"));
+    }
+
+    [Fact]
+    public async Task Unknown_PLZ_leaves_Ort_as_typed()
+    {
+        var cut = RenderAndChoose("Infotag Online-Studium");
+        cut.Find("#ort").Input("Teststadt");
+
+        await cut.Find("#plz").ChangeAsync(new ChangeEventArgs { Value = "99999" });
+
+        Assert.Equal("Teststadt", cut.Find("#ort").GetAttribute("value"));
+    }
+
+    [Fact]
+    public void Zurueck_shows_the_list_again_without_closing_text()
+    {
+        var cut = RenderAndChoose("Schnuppervorlesung Informatik");
+
+        cut.FindAll("button").Single(b => b.TextContent.Contains("Zurück zur Aktionsübersicht")).Click();
+
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tr.k-master-row").Count), Warten);
+        Assert.Empty(cut.FindAll("form"));
+        Assert.DoesNotContain("Danke!", cut.Markup);
+    }
+}
