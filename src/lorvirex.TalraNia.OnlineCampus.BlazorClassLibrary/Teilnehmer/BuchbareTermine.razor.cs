@@ -42,6 +42,7 @@ public class BuchbareTermine : ComponentBase
     {
         await OnVeranstaltungAnmelden.InvokeAsync(tnEvent);
         showBuchungsWindow = false;
+        await InvokeAsync(StateHasChanged);
     }
 
     async Task OnRowClickHandler(GridRowClickEventArgs args)
@@ -359,7 +360,7 @@ public class BuchbareTermine : ComponentBase
     {
         builder.OpenComponent<Buchen>(0);
         builder.AddAttribute(1, "SeminarEinheit", SelectedSeminarEinheit);
-        builder.AddAttribute(2, "CloseForm", new Func<Task<bool>>(async () => await Task.Run(() => showBuchungsWindow = false)));
+        builder.AddAttribute(2, "CloseForm", new Func<Task<bool>>(async () => { var closed = await Task.Run(() => showBuchungsWindow = false); await InvokeAsync(StateHasChanged); return closed; }));
         builder.AddAttribute(3, "OnSeminarEinheitBuchen", new Func<TeilnehmerEvent, Task>(OnAnmelden));
         builder.AddAttribute(4, "Settings", Settings);
         builder.CloseComponent();
