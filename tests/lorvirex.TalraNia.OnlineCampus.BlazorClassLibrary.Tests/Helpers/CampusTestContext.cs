@@ -38,7 +38,11 @@ public abstract class CampusTestContext : BunitContext
     {
         foreach (var query in cut.FindComponents<TelerikMediaQuery>())
         {
-            cut.InvokeAsync(() => query.Instance.OnMediaChange(matches)).GetAwaiter().GetResult();
+            // a switch may remove parts of the page together with their own queries
+            if (!query.IsDisposed)
+            {
+                cut.InvokeAsync(() => query.Instance.OnMediaChange(matches)).GetAwaiter().GetResult();
+            }
         }
     }
 }
