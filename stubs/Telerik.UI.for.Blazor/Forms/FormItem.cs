@@ -12,7 +12,7 @@ namespace Telerik.Blazor.Components;
 /// </summary>
 public class FormItem : ComponentBase, IDisposable
 {
-    private EditContext? _subscribed;
+    private readonly ValidationStateListener _validation;
 
     [CascadingParameter] private EditContext? CascadedEditContext { get; set; }
     [CascadingParameter] private FormLayoutContext? Layout { get; set; }
@@ -27,22 +27,9 @@ public class FormItem : ComponentBase, IDisposable
     private bool ShowsInlineMessages =>
         Template is null && CascadedEditContext is not null && Layout?.MessageType != FormValidationMessageType.None;
 
-    protected override void OnParametersSet()
-    {
-        var wanted = ShowsInlineMessages ? CascadedEditContext : null;
-        if (!ReferenceEquals(wanted, _subscribed))
-        {
-            Unsubscribe();
-            _subscribed = wanted;
-            if (_subscribed is not null)
-            {
-                _subscribed.OnValidationStateChanged += HandleValidationStateChanged;
-            }
-        }
-    }
+    public FormItem() => _validation = new(() => InvokeAsync(StateHasChanged));
 
-    private void HandleValidationStateChanged(object? sender, ValidationStateChangedEventArgs e) =>
-        InvokeAsync(StateHasChanged);
+    protected override void OnParametersSet() => _validation.Follow(ShowsInlineMessages ? CascadedEditContext : null);
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -98,14 +85,5 @@ public class FormItem : ComponentBase, IDisposable
         builder.CloseElement();
     }
 
-    private void Unsubscribe()
-    {
-        if (_subscribed is not null)
-        {
-            _subscribed.OnValidationStateChanged -= HandleValidationStateChanged;
-            _subscribed = null;
-        }
-    }
-
-    public void Dispose() => Unsubscribe();
+    public void Dispose() => _validation.Dispose();
 }

@@ -12,28 +12,16 @@ namespace Telerik.Blazor.Components;
 /// </summary>
 public class TelerikValidationMessage<TValue> : ComponentBase, IDisposable
 {
-    private EditContext? _subscribed;
+    private readonly ValidationStateListener _validation;
 
     [CascadingParameter] private EditContext? CascadedEditContext { get; set; }
 
     [Parameter] public Expression<Func<TValue>>? For { get; set; }
     [Parameter] public RenderFragment<IEnumerable<string>>? Template { get; set; }
 
-    protected override void OnParametersSet()
-    {
-        if (!ReferenceEquals(_subscribed, CascadedEditContext))
-        {
-            Unsubscribe();
-            _subscribed = CascadedEditContext;
-            if (_subscribed is not null)
-            {
-                _subscribed.OnValidationStateChanged += HandleValidationStateChanged;
-            }
-        }
-    }
+    public TelerikValidationMessage() => _validation = new(() => InvokeAsync(StateHasChanged));
 
-    private void HandleValidationStateChanged(object? sender, ValidationStateChangedEventArgs e) =>
-        InvokeAsync(StateHasChanged);
+    protected override void OnParametersSet() => _validation.Follow(CascadedEditContext);
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -63,14 +51,5 @@ public class TelerikValidationMessage<TValue> : ComponentBase, IDisposable
         }
     }
 
-    private void Unsubscribe()
-    {
-        if (_subscribed is not null)
-        {
-            _subscribed.OnValidationStateChanged -= HandleValidationStateChanged;
-            _subscribed = null;
-        }
-    }
-
-    public void Dispose() => Unsubscribe();
+    public void Dispose() => _validation.Dispose();
 }

@@ -8,25 +8,13 @@ namespace Telerik.Blazor.Components;
 /// <summary>Lists every validation message of the cascaded EditContext.</summary>
 public class TelerikValidationSummary : ComponentBase, IDisposable
 {
-    private EditContext? _subscribed;
+    private readonly ValidationStateListener _validation;
 
     [CascadingParameter] private EditContext? CascadedEditContext { get; set; }
 
-    protected override void OnParametersSet()
-    {
-        if (!ReferenceEquals(_subscribed, CascadedEditContext))
-        {
-            Unsubscribe();
-            _subscribed = CascadedEditContext;
-            if (_subscribed is not null)
-            {
-                _subscribed.OnValidationStateChanged += HandleValidationStateChanged;
-            }
-        }
-    }
+    public TelerikValidationSummary() => _validation = new(() => InvokeAsync(StateHasChanged));
 
-    private void HandleValidationStateChanged(object? sender, ValidationStateChangedEventArgs e) =>
-        InvokeAsync(StateHasChanged);
+    protected override void OnParametersSet() => _validation.Follow(CascadedEditContext);
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -52,14 +40,5 @@ public class TelerikValidationSummary : ComponentBase, IDisposable
         builder.CloseElement();
     }
 
-    private void Unsubscribe()
-    {
-        if (_subscribed is not null)
-        {
-            _subscribed.OnValidationStateChanged -= HandleValidationStateChanged;
-            _subscribed = null;
-        }
-    }
-
-    public void Dispose() => Unsubscribe();
+    public void Dispose() => _validation.Dispose();
 }
