@@ -258,6 +258,8 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                 if (AktionResponse.Item2 is not null)
                 {
                     Aktion = AktionResponse.Item2;
+                    InfoTag = new();
+                    IsInitialized = false;
                 }
             }
             ShowWizard = true;

@@ -53,7 +53,7 @@ public class OnlineEditor : ComponentBase
     [JSInvokable]
     public Task CloseEditor()
     {
-        return Task.Run(async () => await OnDokumentEingereicht.InvokeAsync());
+        return InvokeAsync(async () => await OnDokumentEingereicht.InvokeAsync());
     }
     #endregion
 }

@@ -78,6 +78,8 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
                 content.AddComponentParameter(3, "UseSearchBox", false);
                 content.AddComponentParameter(4, "CampusRolle", Rolle);
                 content.AddComponentParameter(5, "Settings", Settings);
+                content.AddComponentParameter(6, "OnStudienmaterialClicked",
+                    EventCallback.Factory.Create<StudiumLhModulViewModel>(this, OnStudienmaterialClicked));
                 content.CloseComponent();
             }));
             builder.CloseComponent();

@@ -135,17 +135,17 @@ public class NavigationService
             DrawerItem anmeldeLeiste = new DrawerItem() { Text = "Anmeldungen", Url = "" };
             if (bildungspartner.BildungspartnerKontaktId <= 0)
             {
-                var anmeldung = new DrawerItem() { Text = "Anmeldung", Url = "/anmeldung", Level = 1 };
+                var anmeldung = new DrawerItem() { Text = "Anmeldung", Url = "/anmeldung", Level = 1, ParentItem = anmeldeLeiste };
 
                 anmeldeLeiste.Children.Add(anmeldung);
                 if (bildungspartner.HasOffeneVertrage)
                 {
-                    var offeneVertraege = new DrawerItem() { Text = "Offene Verträge", Url = "/vertraege", Level = 1 };
+                    var offeneVertraege = new DrawerItem() { Text = "Offene Verträge", Url = "/vertraege", Level = 1, ParentItem = anmeldeLeiste };
                     anmeldeLeiste.Children.Add(offeneVertraege);
                 }
                 if (bildungspartner.HasAbgeschlosseneVertraege)
                 {
-                    var abgeschlosseneVertraege = new DrawerItem() { Text = "Abgeschlossene Verträge", Url = "/abgeschlossene-vertraege", Level = 1 };
+                    var abgeschlosseneVertraege = new DrawerItem() { Text = "Abgeschlossene Verträge", Url = "/abgeschlossene-vertraege", Level = 1, ParentItem = anmeldeLeiste };
                     anmeldeLeiste.Children.Add(abgeschlosseneVertraege);
                 }
             }
@@ -341,14 +341,14 @@ public class NavigationService
         if (plattform == "DORBEDEX")
         {
             DrawerItem community = new DrawerItem() { Text = "Community", IconClassField = _fontawesome.Users, Level = 0 };
-            DrawerItem ansprechpartner = new DrawerItem() { Text = "Ansprechpartner", Url = "/community/ansprechpartner", IconClassField = _fontawesome.User + " me-0", Level = 1 };
+            DrawerItem ansprechpartner = new DrawerItem() { Text = "Ansprechpartner", Url = "/community/ansprechpartner", IconClassField = _fontawesome.User + " me-0", Level = 1, ParentItem = community };
             community.Children.Add(ansprechpartner);
             if (teilnehmer?.CurrentKurs?.CommunityFunktionen == true)
             {
-                DrawerItem account = new DrawerItem() { Text = "Teilnehmer", Url = "/community/teilnehmer", IconClassField = _fontawesome.Users + " me-0", Level = 1 };
+                DrawerItem account = new DrawerItem() { Text = "Teilnehmer", Url = "/community/teilnehmer", IconClassField = _fontawesome.Users + " me-0", Level = 1, ParentItem = community };
                 community.Children.Add(account);
             }
-            DrawerItem news = new DrawerItem() { Text = "News", Url = "/news", IconClassField = _fontawesome.News + " me-0", Level = 1 };
+            DrawerItem news = new DrawerItem() { Text = "News", Url = "/news", IconClassField = _fontawesome.News + " me-0", Level = 1, ParentItem = community };
             community.Children.Add(news);
 
             navigation.Add(community);

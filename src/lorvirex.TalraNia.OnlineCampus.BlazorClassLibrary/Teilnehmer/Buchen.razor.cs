@@ -67,6 +67,7 @@ public partial class Buchen
     /// </summary>
     private TeilnehmerEvent CreateTeilnehmerEvent() => new()
     {
+        SeminarEinheitId = SeminarEinheit.SeminarEinheitId,
         Titel = SeminarEinheit.Titel,
         Typ = SeminarEinheit.SeminarTyp,
         DatumVon = SeminarEinheit.Von,

@@ -287,7 +287,7 @@ public partial class TeilnehmerLeistungenContent
 
     private async Task StartWebtest(TeilnehmerLeistung leistung)
     {
-        await OnStartWebtest.InvokeAsync(new TeilnehmerWebtestViewModel());
+        await OnStartWebtest.InvokeAsync(new TeilnehmerWebtestViewModel { Leistung = leistung });
     }
 
     private async Task ShowErgebnis(TeilnehmerLeistung leistung)

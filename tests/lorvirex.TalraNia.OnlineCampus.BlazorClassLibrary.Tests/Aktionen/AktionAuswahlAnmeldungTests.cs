@@ -17,9 +17,10 @@ public class AktionAuswahlAnmeldungTests : CampusTestContext, IClassFixture<Back
         backend.AddClients(Services);
     }
 
-    private IRenderedComponent<AktionAuswahlAnmeldung> RenderAndChoose(string headline)
+    private IRenderedComponent<AktionAuswahlAnmeldung> RenderAndChoose(string headline) => Choose(Render<AktionAuswahlAnmeldung>(), headline);
+
+    private static IRenderedComponent<AktionAuswahlAnmeldung> Choose(IRenderedComponent<AktionAuswahlAnmeldung> cut, string headline)
     {
-        var cut = Render<AktionAuswahlAnmeldung>();
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tr.k-master-row").Count), Warten);
         Assert.Contains("15.01.2027\u00a017:00\u00a0Uhr", cut.FindAll("tr.k-master-row")[0].TextContent);
         cut.FindAll("tr.k-master-row").Single(r => r.TextContent.Contains(headline)).QuerySelector("button")!.Click();
@@ -61,14 +62,27 @@ public class AktionAuswahlAnmeldungTests : CampusTestContext, IClassFixture<Back
     }
 
     [Fact]
-    public void Zurueck_shows_the_list_again_without_closing_text()
+    public void Zurueck_shows_the_list_again_and_the_next_Aktion_starts_afresh()
     {
-        var cut = RenderAndChoose("Schnuppervorlesung Informatik");
+        var cut = RenderAndChoose("Infotag Online-Studium");
 
         cut.FindAll("button").Single(b => b.TextContent.Contains("Zurück zur Aktionsübersicht")).Click();
 
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("tr.k-master-row").Count), Warten);
         Assert.Empty(cut.FindAll("form"));
-        Assert.DoesNotContain("Danke!", cut.Markup);
+        Assert.DoesNotContain("Vielen Dank", cut.Markup);
+
+        // the second Aktion asks for no address: its registration goes through without one
+        Choose(cut, "Schnuppervorlesung Informatik");
+        cut.Find("select#Anrede").Change("Herr");
+        cut.Find("#Vorname").Input("Jonas");
+        cut.Find("#Name").Input("Berg");
+        cut.Find("#mail").Input("jonas.berg@example.de");
+        cut.Find("input[type=radio][value='4']").Change(4);
+        cut.Find("#Datenschutz").Change(true);
+        cut.Find("form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Contains(
+            "Jonas Berg <jonas.berg@example.de>, Aktion 102, Termin 1021", string.Join("\n", backend.Log)), Warten);
     }
 }

@@ -14,9 +14,10 @@ public class OnlineEditorTests : CampusTestContext
     {
         const string url = "https://editor.example/doc/4711";
         var eingereicht = 0;
+        var aufDemDispatcher = false;
         var cut = Render<OnlineEditor>(p => p
             .Add(x => x.OnlineEditorUrl, url)
-            .Add(x => x.OnDokumentEingereicht, () => eingereicht++));
+            .Add(x => x.OnDokumentEingereicht, () => { aufDemDispatcher = Renderer.Dispatcher.CheckAccess(); eingereicht++; }));
 
         Assert.Equal(url, cut.Find("iframe").GetAttribute("src"));
         Assert.Equal(0, eingereicht);
@@ -26,5 +27,7 @@ public class OnlineEditorTests : CampusTestContext
         await cut.InvokeAsync(() => reference.Value.CloseEditor());
 
         cut.WaitForAssertion(() => Assert.Equal(1, eingereicht), Warten);
+        // the host re-renders after its handler, which it may only do on the renderer's dispatcher
+        Assert.True(aufDemDispatcher);
     }
 }

@@ -1,4 +1,5 @@
 using Bunit;
+using lorvirex.TalraNia.DomainLayer.Core.Constants;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Studienmaterial;
 using lorvirex.TalraNia.Models.Core.Enums;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Media;
@@ -42,6 +43,21 @@ public class MediaThekItemTests : CampusTestContext
         cut.Find("span[title=Start]").Click();
         cut.WaitForAssertion(() => Assert.Equal("media/knoten.html", cut.Find("iframe").GetAttribute("src")));
         Assert.Empty(cut.FindAll("video"));
+    }
+
+    [Fact]
+    public void An_audio_offers_the_mp3_download_and_plays_in_the_audio_player()
+    {
+        var cut = RenderItem(new StudienMaterialViewModel
+        {
+            DokumentenTyp = DokumentenTyp.MP3, Titel = "Statik zum Hören",
+            VirtualFilePathMP3 = "media/statik.mp3", SourcePathMP3 = "download/statik.mp3", SizeSuffixMP3 = "8 MB"
+        });
+
+        var download = cut.Find("a[download]");
+        Assert.Equal(("download/statik.mp3", "Download (8 MB)"), (download.GetAttribute("href"), download.GetAttribute("title")));
+        cut.Find("span[title=Start]").Click();
+        cut.WaitForAssertion(() => Assert.Equal("media/statik.mp3", cut.Find("audio source").GetAttribute("src")));
     }
 
     [Theory]

@@ -15,10 +15,13 @@ public class ModulTests : CampusTestContext
     private static ModulDokumenteViewModel Dok(string titel, int typ) =>
         new() { Titel = titel, DokumentenTyp = typ, Dateiname = "https://lms.test/" + titel, DatumVon = DateTime.Today.AddDays(-1), DateiVorhandenMP4 = true };
 
+    private readonly List<StudiumLhModulViewModel> geklickt = new();
+
     private IRenderedComponent<BlazorClassLibrary.Modul.Modul> RenderModul(ModulViewModel modul, CampusRolle rolle = CampusRolle.Mitarbeiter) =>
         Render<BlazorClassLibrary.Modul.Modul>(p => p
             .Add(x => x.ModulItem, modul)
             .Add(x => x.Rolle, rolle)
+            .Add(x => x.OnStudienmaterialClicked, (StudiumLhModulViewModel lh) => geklickt.Add(lh))
             .Add(x => x.Settings, new A1SettingsCollection())
             .Add(x => x.DefaultPosterPath, "img/poster.png")
             .Add(x => x.BaseUrl, "https://campus.test"));
@@ -50,5 +53,17 @@ public class ModulTests : CampusTestContext
 
         Assert.Equal(new[] { reiter }, Reiter(cut));
         Assert.Contains("Material", cut.Find("div.k-tabstrip-content.k-active").TextContent);
+    }
+
+    [Fact]
+    public void A_booklet_link_raises_OnStudienmaterialClicked()
+    {
+        var heft = new StudiumLhModulViewModel { Name = "Statik", LehrformId = "l", DateiVorhanden = true, VirtualFilePath = "hefte/statik.pdf" };
+        var cut = RenderModul(new ModulViewModel { StudiumLehreinheiten = { heft } });
+
+        Assert.Equal(new[] { "Lehreinheiten [1]" }, Reiter(cut));
+        cut.Find("a[href='hefte/statik.pdf']").Click();
+
+        Assert.Same(heft, Assert.Single(geklickt));
     }
 }

@@ -53,6 +53,11 @@ public class DrawerMenuTests : CampusTestContext
 
         ClickItem(cut, "Zahlungsverlauf");
         Assert.EndsWith("/zahlungen", nav.Uri);
+
+        nav.NavigateTo("/anmeldung");
+        var anmeldung = RenderOpenMenu(p => p.Add(x => x.Plattform, "IST").Add(x => x.Bildungspartner, Partner()));
+        Assert.Equal("Anmeldung", anmeldung.Find("li.k-state-selected").TextContent.Trim());
+        Assert.Contains("Offene Verträge", anmeldung.FindAll("li.k-drawer-item").Select(li => li.TextContent.Trim()));
     }
 
     [Fact]

@@ -59,4 +59,16 @@ public class TelerikServiceTests : CampusTestContext
 
         Assert.Equal(expected, string.Join(",", Headers(grid)));
     }
+
+    [Fact]
+    public async Task The_example_hosts_settings_bind_their_presets()
+    {
+        var config = new ConfigurationBuilder().AddJsonFile(Path.Combine(AppContext.BaseDirectory, "example.appsettings.json")).Build();
+        var service = new TelerikService(config, Options.Create(config.GetRequiredSection("AppSettings").Get<AppSettings>()!));
+        var grid = RenderGrid();
+
+        await grid.InvokeAsync(() => service.SetInitialGridStateAsync(grid.Instance, Fields, "Teilnehmerliste"));
+
+        Assert.Equal("Name,Ort,Plz", string.Join(",", Headers(grid)));
+    }
 }

@@ -26,7 +26,7 @@ public class TeilnehmerLeistungenUebersichtTests : CampusTestContext
         .Add(x => x.TeilnehmerAttesteViewModel, new List<TeilnehmerAttestViewModel> { new(), new() })
         .Add(x => x.Uploads, uploads ?? new List<TeilnehmerUploadViewModel>())
         .Add(x => x.OnOpenKlausurBuchenEditor, (TeilnehmerLeistung l) => raised.Add($"buchen:{l.DatumVeranstaltung:d}"))
-        .Add(x => x.OnStartWebtest, (TeilnehmerWebtestViewModel _) => raised.Add("webtest"))
+        .Add(x => x.OnStartWebtest, (TeilnehmerWebtestViewModel w) => raised.Add($"webtest:{w.Leistung?.DatumVeranstaltung:d}"))
         .Add(x => x.OnShowErgebnis, (int i) => raised.Add($"ergebnis:{i}"))
         .Add(x => x.OnAddAttest, (TeilnehmerAttestViewModel _) => raised.Add("attest"))
         .Add(x => x.OnDownloadAttest, (int i) => raised.Add($"attest:{i}"))
@@ -63,7 +63,7 @@ public class TeilnehmerLeistungenUebersichtTests : CampusTestContext
         await Click(tests, "Starten");
         await Click(tests, "Ergebnis");
 
-        Assert.Equal(new[] { $"buchen:{Heute.AddDays(30):d}", "webtest", "ergebnis:0" }, raised);
+        Assert.Equal(new[] { $"buchen:{Heute.AddDays(30):d}", $"webtest:{Heute.AddDays(40):d}", "ergebnis:0" }, raised);
     }
 
     [Fact]

@@ -110,7 +110,7 @@ public class TeilnehmerTermineListTests : CampusTestContext, IClassFixture<Backe
             TeilnehmerSeminareinheiten =
             {
                 new() { Titel = "Recht Teil 0", AblaufDatum = Heute.AddDays(-1) },
-                new() { Titel = "Recht Teil 1", SeminarTyp = "Seminar", DatumsAngabe = "01.09.", Von = Heute.AddDays(40), AblaufDatum = Heute.AddDays(40) },
+                new() { SeminarEinheitId = 12, Titel = "Recht Teil 1", SeminarTyp = "Seminar", DatumsAngabe = "01.09.", Von = Heute.AddDays(40), AblaufDatum = Heute.AddDays(40) },
             },
         };
         TeilnehmerEvent? gebucht = null;
@@ -136,6 +136,6 @@ public class TeilnehmerTermineListTests : CampusTestContext, IClassFixture<Backe
         await einheit().ClickAsync(new MouseEventArgs());
         await cut.Find("#btnSeminarEinheitBuchen").ClickAsync(new MouseEventArgs());
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".k-window")));
-        Assert.Equal(("Recht Teil 1", Heute.AddDays(40), true), (gebucht?.Titel, gebucht?.DatumVon, gebucht?.Angemeldet));
+        Assert.Equal((12, "Recht Teil 1", Heute.AddDays(40), true), (gebucht?.SeminarEinheitId, gebucht?.Titel, gebucht?.DatumVon, gebucht?.Angemeldet));
     }
 }

@@ -5,6 +5,7 @@ namespace lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 
 public class TeilnehmerSeminarEinheitViewModel
 {
+    public int SeminarEinheitId { get; set; }
     public string Titel { get; set; } = "";
     public string SeminarTyp { get; set; } = "";
     public int SeminarFormId { get; set; }

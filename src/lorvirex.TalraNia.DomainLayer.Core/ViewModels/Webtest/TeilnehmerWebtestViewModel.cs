@@ -1,5 +1,8 @@
+using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
+
 namespace lorvirex.TalraNia.DomainLayer.Core.ViewModels.Webtest;
 
 public class TeilnehmerWebtestViewModel
 {
+    public TeilnehmerLeistung? Leistung { get; set; }
 }
