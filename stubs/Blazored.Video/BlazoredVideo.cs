@@ -1,4 +1,4 @@
-// Stand-in for Blazored.Video, written from the library's callers (see /work/shared/gaps/telerik.md §2.8, §3.8).
+// Stand-in for Blazored.Video, written from the library's callers.
 // Renders a plain <video>; after the first render it asks wwwroot/blazored-video.js to listen for the
 // events that have a callback and to report them to OnVideoEvent.
 using Blazored.Video.Support;

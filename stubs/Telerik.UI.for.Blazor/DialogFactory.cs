@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.1, §3.7).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Components receive it as a cascading value; TelerikRootComponent creates, cascades and renders it.
 namespace Telerik.Blazor;
 

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.1).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Only the enum members the library uses; a leading default member was added where the real default differs.
 namespace Telerik.Blazor
 {

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §3.7).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Wrap the host layout in it: it cascades a DialogFactory (IsFixed) and renders the open dialog.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.1).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 namespace Telerik.Blazor;
 
 public static class ThemeConstants

@@ -1,4 +1,4 @@
-// Stand-in for Blazored.Video, written from the library's callers (see /work/shared/gaps/telerik.md §2.8).
+// Stand-in for Blazored.Video, written from the library's callers.
 namespace Blazored.Video.Support;
 
 /// <summary>The properties of the &lt;video&gt; element read when an event fires (those selected in VideoStateOptions).</summary>

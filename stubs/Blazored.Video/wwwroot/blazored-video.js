@@ -1,4 +1,4 @@
-// Stand-in for Blazored.Video, written from the library's callers (see /work/shared/gaps/telerik.md §3.8).
+// Stand-in for Blazored.Video, written from the library's callers.
 // Plain script (not a module). Include it as <script src="_content/Blazored.Video/blazored-video.js"></script>.
 window.blazoredVideoStandIn = window.blazoredVideoStandIn || {};
 

@@ -1,5 +1,4 @@
-// Stand-in for Telerik UI for Blazor (Telerik.DataSource), written from the library's callers
-// (see /work/shared/gaps/telerik.md §2.7), not from the maker's code or docs.
+// Stand-in for Telerik UI for Blazor (Telerik.DataSource), written from the library's callers.
 // Public model types stay nullable-oblivious, like the real package, so callers get no nullability warnings.
 #nullable disable
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers
-// (see /work/shared/gaps/telerik.md §2.2 and §3.1 "Popup"), not from the maker's code or docs.
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // These components sit in the grid's GridSettings fragment, render nothing and register with the nearest grid.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §3.1).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Internal plumbing of the grid: the cascaded host interface, the row context of command cells,
 // the deferred body renderer, reflection helpers and the JS callback target.
 using System.Collections;

@@ -1,5 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers
-// (see /work/shared/gaps/telerik.md §2.2 and §3.1), not from the maker's code or docs.
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // A plain HTML table: no theme, no paging (all rows show), no virtual scrolling, no column menu.
 using System.Globalization;
 using System.Text;

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §3).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Internal helpers of the layout components: ordered child registration and late rendering.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

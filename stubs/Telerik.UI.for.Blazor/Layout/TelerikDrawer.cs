@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.5, §3.5).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.6, §3.7).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // The implementation belongs to the library, the registration to the host.
 namespace Telerik.Blazor.Services;
 

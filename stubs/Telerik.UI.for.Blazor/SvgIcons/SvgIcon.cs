@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §2.6).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Callers only pass these values on as `object Icon`; a button renders <span class="k-icon k-svg-icon k-svg-i-{Name}">.
 namespace Telerik.SvgIcons;
 

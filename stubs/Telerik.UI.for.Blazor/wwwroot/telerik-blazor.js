@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for Blazor, written from the library's callers (see /work/shared/gaps/telerik.md §3).
+// Stand-in for Telerik UI for Blazor, written from the library's callers.
 // Plain script (not a module). Include it as <script src="_content/Telerik.UI.for.Blazor/telerik-blazor.js"></script>.
 // Every component calls only the functions on window.telerikStandIn, from OnAfterRenderAsync.
 window.telerikStandIn = window.telerikStandIn || {};

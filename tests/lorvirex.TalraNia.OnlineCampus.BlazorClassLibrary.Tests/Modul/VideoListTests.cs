@@ -87,7 +87,7 @@ public class VideoListTests : CampusTestContext
     [Theory]
     [InlineData("Video", CampusRolle.Teilnehmer, 3, 2, null)]
     [InlineData("Video", CampusRolle.Teilnehmer, 3, 5, 2)]
-    [InlineData("Video", CampusRolle.Teilnehmer, null, 0, 3)] // library.md §D: without settings the 3 days count forward
+    [InlineData("Video", CampusRolle.Teilnehmer, null, 0, 3)] // without settings the item opens 3 days after its date, as the code has it
     [InlineData("Video", CampusRolle.Dozent, 3, 30, null)]
     [InlineData("Podcast", CampusRolle.Teilnehmer, 3, 5, 2)]
     [InlineData("Podcast", CampusRolle.Teilnehmer, null, 0, 3)]
