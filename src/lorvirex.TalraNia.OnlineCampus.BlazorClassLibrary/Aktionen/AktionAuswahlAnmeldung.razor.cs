@@ -21,6 +21,8 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
 
         [Inject] ITelerikStringLocalizer L { get; set; }
 
+        [CascadingParameter] public DialogFactory Dialogs { get; set; }
+
         private string Extensions;
 
         public List<KeyValuePair<string, string>> Anreden { get; set; } = new List<KeyValuePair<string, string>>();
@@ -142,6 +144,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                 InfoTag.TermineRequired = Aktion.Termine.Any();
                 InfoTag.Termin = !Aktion.Termine.Any() ? null : Aktion.Termine[0].Id;
                 MaxFileSize = (Aktion.MaximumSize * 1024 * 1024) ?? 5 * 1024 * 1024;
+                AllowedFileTypes.Clear();
                 if (Aktion.AllowedExtensions != null)
                 {
                     FileExtensions = Aktion.AllowedExtensions.Split(',').ToList();//File Ending for allowd files
@@ -190,11 +193,15 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
             }
         }
 
-        public async Task OnAnmeldenHandler(InfoTagViewModel InfoTag)
+        public async Task<bool> OnAnmeldenHandler(InfoTagViewModel InfoTag)
         {
              
             var x = await aktionenHttpClient.WriteInfoTagAsync(InfoTag);
-           
+            if (!x.IsSuccessStatusCode)
+            {
+                await this.Dialogs.AlertAsync("Deine Anmeldung konnte nicht gespeichert werden. Bitte versuche es später noch einmal.", "Fehler");
+            }
+            return x.IsSuccessStatusCode;
         }
         async Task OnValidSubmitHandler()
         {
@@ -212,9 +219,11 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                     }
 
                 }
-                await this.OnAnmeldenHandler(this.InfoTag);
-                ShowWizard = false;
-                Back = false;
+                if (await this.OnAnmeldenHandler(this.InfoTag))
+                {
+                    ShowWizard = false;
+                    Back = false;
+                }
             }
 
         }
@@ -260,6 +269,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                     Aktion = AktionResponse.Item2;
                     InfoTag = new();
                     IsInitialized = false;
+                    UploadSuccessful = false;
                 }
             }
             ShowWizard = true;

@@ -5,7 +5,7 @@ using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 
 namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Dokumente;
 
-public class OnlineEditor : ComponentBase
+public class OnlineEditor : ComponentBase, IDisposable
 {
     #region Properties
 
@@ -18,6 +18,7 @@ public class OnlineEditor : ComponentBase
     #region Private Properties
 
     [Inject] private IJSRuntime jsRuntime { get; set; }
+    private DotNetObjectReference<OnlineEditor> objref;
     #endregion
     #region Rendering
 
@@ -44,7 +45,7 @@ public class OnlineEditor : ComponentBase
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
-        DotNetObjectReference<OnlineEditor> objref = DotNetObjectReference.Create(this);
+        objref = DotNetObjectReference.Create(this);
         await jsRuntime.InvokeVoidAsync("GLOBAL.SetDotnetReference", objref);
     }
     /// <summary>
@@ -55,5 +56,7 @@ public class OnlineEditor : ComponentBase
     {
         return InvokeAsync(async () => await OnDokumentEingereicht.InvokeAsync());
     }
+
+    public void Dispose() => objref?.Dispose();
     #endregion
 }

@@ -23,7 +23,7 @@ public class DozentProfil : ComponentBase
     #region Private Properties
 
     private DozentenViewModel? Profil { get; set; }
-    private bool isLoading { get; set; } = false;
+    private bool isLoading { get; set; } = true;
     #endregion
     #region Rendering
 
@@ -100,6 +100,7 @@ public class DozentProfil : ComponentBase
         if (firstRender)
         {
             var (result, profil) = await dozentService.GetDozentProfilAsync();
+            isLoading = false;
             if (result.IsSuccessStatusCode)
             {
                 Profil = profil; 
@@ -114,6 +115,7 @@ public class DozentProfil : ComponentBase
             {
                 await this.Dialogs.AlertAsync("Fehler bei der Datenverbindung", "Fehler");
             }
+            await InvokeAsync(StateHasChanged);
         }
     }
 

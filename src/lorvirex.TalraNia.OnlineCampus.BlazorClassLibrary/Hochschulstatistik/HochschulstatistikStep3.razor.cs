@@ -236,9 +236,9 @@ public class HochschulstatistikStep3 : ComponentBase
         }
         AddFloatingLabel(builder, 4, "Prüfungsart", content => AddDropDownList(content, 0, AvailableAbschlussarten, "Abschlussart", enabled,
             SelectedAbschlussart, value => SelectedAbschlussart = value, () => SelectedAbschlussart));
-        AddFloatingLabel(builder, 5, "Prüfung", content => AddDropDownList(content, 0, AvailableAbschluesse, "Abschluss", !string.IsNullOrWhiteSpace(SelectedAbschlussart),
+        AddFloatingLabel(builder, 5, "Prüfung", content => AddDropDownList(content, 0, AvailableAbschluesse, "Abschluss", enabled && !string.IsNullOrWhiteSpace(SelectedAbschlussart),
             SelectedAbschluss, value => SelectedAbschluss = value, () => SelectedAbschluss));
-        AddFloatingLabel(builder, 6, "Einschreibungsart", content => AddDropDownList(content, 0, AvailableAbschlussStudiumarten, "Studiumsart", !string.IsNullOrWhiteSpace(SelectedAbschlussart) && !string.IsNullOrWhiteSpace(SelectedAbschluss),
+        AddFloatingLabel(builder, 6, "Einschreibungsart", content => AddDropDownList(content, 0, AvailableAbschlussStudiumarten, "Studiumsart", enabled && !string.IsNullOrWhiteSpace(SelectedAbschlussart) && !string.IsNullOrWhiteSpace(SelectedAbschluss),
             SelectedEinschreibungsart, value => SelectedEinschreibungsart = value, () => SelectedEinschreibungsart));
         AddFloatingLabel(builder, 7, "Prüfungsdatum", content => AddDatePicker(content, 0, enabled,
             Hochschulstatistik.PruefungsdatumErstePruefung, value => Hochschulstatistik.PruefungsdatumErstePruefung = value, () => Hochschulstatistik.PruefungsdatumErstePruefung));
@@ -266,9 +266,9 @@ public class HochschulstatistikStep3 : ComponentBase
         }
         AddFloatingLabel(builder, 16, "Prüfungsart", content => AddDropDownList(content, 0, AvailableAbschlussartenZweitpruefung, "Abschlussart", enabled,
             SelectedAbschlussartZweitpruefung, value => SelectedAbschlussartZweitpruefung = value, () => SelectedAbschlussartZweitpruefung));
-        AddFloatingLabel(builder, 17, "Prüfung", content => AddDropDownList(content, 0, AvailableAbschluesseZweitpruefung, "Abschluss", !string.IsNullOrWhiteSpace(SelectedAbschlussartZweitpruefung),
+        AddFloatingLabel(builder, 17, "Prüfung", content => AddDropDownList(content, 0, AvailableAbschluesseZweitpruefung, "Abschluss", enabled && !string.IsNullOrWhiteSpace(SelectedAbschlussartZweitpruefung),
             SelectedAbschlussZweitpruefung, value => SelectedAbschlussZweitpruefung = value, () => SelectedAbschlussZweitpruefung));
-        AddFloatingLabel(builder, 18, "Einschreibungsart", content => AddDropDownList(content, 0, AvailableAbschlussStudiumartenZweitpruefung, "Studiumsart", !string.IsNullOrWhiteSpace(SelectedAbschlussartZweitpruefung) && !string.IsNullOrWhiteSpace(SelectedAbschlussZweitpruefung),
+        AddFloatingLabel(builder, 18, "Einschreibungsart", content => AddDropDownList(content, 0, AvailableAbschlussStudiumartenZweitpruefung, "Studiumsart", enabled && !string.IsNullOrWhiteSpace(SelectedAbschlussartZweitpruefung) && !string.IsNullOrWhiteSpace(SelectedAbschlussZweitpruefung),
             SelectedEinschreibungsartZweitpruefung, value => SelectedEinschreibungsartZweitpruefung = value, () => SelectedEinschreibungsartZweitpruefung));
         AddFloatingLabel(builder, 19, "Prüfungsdatum", content => AddDatePicker(content, 0, enabled,
             Hochschulstatistik.PruefungsdatumZweitePruefung, value => Hochschulstatistik.PruefungsdatumZweitePruefung = value, () => Hochschulstatistik.PruefungsdatumZweitePruefung));

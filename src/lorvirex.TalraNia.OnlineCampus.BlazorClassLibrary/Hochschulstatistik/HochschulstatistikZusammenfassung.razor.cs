@@ -147,7 +147,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Hochschulstatistik
 
         private static string Teil(string wert, int index)
         {
-            return wert?.Split('~', StringSplitOptions.None)[index];
+            return wert?.Split('~', StringSplitOptions.None).ElementAtOrDefault(index);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Login
             base.OnInitialized();
         }
 
-        private async void HandleValidSubmit()
+        private async Task HandleValidSubmit()
         {
             await OnValidSubmit.InvokeAsync(loginViewModel);
         }

@@ -45,13 +45,13 @@ public class PasswortVergessen : ComponentBase
     }
 
 
-    private async void HandleValidSubmit() {
+    private async Task HandleValidSubmit() {
         await OnValidSubmit.InvokeAsync(pwViewModel);
         IsSubmitted = true;
         await InvokeAsync(StateHasChanged);
     }
 
-    private async void HandleOnSubmit() {
+    private async Task HandleOnSubmit() {
         if (!string.IsNullOrEmpty(pwViewModel.EMail) && (HideUsername || !string.IsNullOrEmpty(pwViewModel.Username))) {
             if (HideUsername) {
                 // Wenn beides zusammengefasst ist, ist der Username des pwViewModel auch immer die E-Mail-Adresse

@@ -88,7 +88,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             if (documentService.IsWebEnvironment() && dokument.PdfBytes != null)
             {
                 selectedDocument = dokument;
-                if (dokument.Dateiname?.EndsWith(".pdf") ?? false)
+                if (dokument.Dateiname?.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase) ?? false)
                 {
                     await Task.Run(() =>
                     {

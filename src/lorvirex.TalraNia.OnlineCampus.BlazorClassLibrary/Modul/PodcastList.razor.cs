@@ -62,7 +62,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
                         // Für alle außer Mitarbeitern ist der Podcast erst ab einer Frist verfügbar
                         bool mitFrist = Rolle != CampusRolle.Mitarbeiter;
                         DateTime fristDatum = mitFrist
-                            ? item.DatumVon.AddDays(Settings == null ? 3 : -Settings.AnzahlTageDownloadVorVersandDatum)
+                            ? item.DatumVon.AddDays(Settings == null ? -3 : -Settings.AnzahlTageDownloadVorVersandDatum)
                             : DateTime.MinValue;
 
                         if (!mitFrist || DateTime.Today >= fristDatum)

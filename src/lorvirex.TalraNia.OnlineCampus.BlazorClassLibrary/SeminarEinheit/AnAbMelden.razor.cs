@@ -147,7 +147,7 @@ public class AnAbMelden : ComponentBase
                 (string newValue, bool value1) =
                     TeilnehmerSeminarEinheit switch
                     {
-                        { SeminarForm: SeminarFormen.Klausur, IgnoreVeranstaltungsabsage: false, AZVW: false } when TeilnehmerSeminarEinheit.AnmeldeFristInTagen >= AbmeldeFristInTagen
+                        { SeminarForm: SeminarFormen.Klausur, IgnoreVeranstaltungsabsage: false, AZVW: false } when TeilnehmerSeminarEinheit.AnmeldeFristInTagen >= AbmeldeFristInTagen && TeilnehmerSeminarEinheit.Von >= DateTime.Today.AddDays(AbmeldeFristInTagen)
                             => ($"Abmeldefrist: {TeilnehmerSeminarEinheit.Von.AddDays(-AbmeldeFristInTagen):d}", true),
                         { SeminarForm: SeminarFormen.Klausur, IgnoreVeranstaltungsabsage: false, AZVW: false }
                             => (A1TexteDictionary.GetValueOrDefault("TeilnehmerCampus_Veranstaltung_AnAbmelden_OnlineAbmeldungNichtMöglich", "\"TeilnehmerCampus_Veranstaltung_AnAbmelden_OnlineAbmeldungNichtMöglich\" nicht in A1-Texte hinterlegt."), false),

@@ -65,7 +65,7 @@ public class DozentItem : ComponentBase
                         ? Dozent.IsModulverantwortlicher
                             ? "<span class='small'> (" + (Dozent.AnredeId == 1 ? "Modulverantwortliche" : "Modulverantwortlicher") + ")</span>"
                             : !string.IsNullOrEmpty(Dozent.Funktion)
-                                ? "<span class='small'> (" + Dozent.Funktion + ")</span>"
+                                ? "<span class='small'> (" + System.Net.WebUtility.HtmlEncode(Dozent.Funktion) + ")</span>"
                                 : ""
                         : ""));
                 }));

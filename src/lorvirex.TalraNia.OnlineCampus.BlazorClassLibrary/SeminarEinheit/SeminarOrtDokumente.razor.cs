@@ -115,7 +115,7 @@ public class SeminarOrtDokumente : ComponentBase {
                 if(dokument != null) {
                     if (documentService.IsWebEnvironment()) {
                         __builder3.OpenElement(31, "a");
-                        __builder3.AddAttribute(32, "href", "orte/" + dokument.Datei);
+                        __builder3.AddAttribute(32, "href", "orte/" + Uri.EscapeDataString(dokument.Datei));
                         __builder3.AddAttribute(33, "target", "_blank");
                         __builder3.AddAttribute(34, "title", dokument.Titel);
                         __builder3.OpenElement(35, "i");

@@ -150,7 +150,10 @@ public class NavigationService
                 }
             }
 
-            navigation.Add(anmeldeLeiste);
+            if (anmeldeLeiste.Children.Count > 0)
+            {
+                navigation.Add(anmeldeLeiste);
+            }
         }
 
         if (plattform == "IST" && bildungspartner.BildungspartnerKontaktId <= 0 && bildungspartner.FreigabeJoborama == true)
@@ -249,6 +252,7 @@ public class NavigationService
             {
             if (teilnehmer.CurrentKurs?.StatusId=="m" || teilnehmer.CurrentKurs?.StatusId == "o" )
                 {
+                    navigation.Add(new DrawerItem() { Text = "Support", Url = "/support", IconClassField = _fontawesome.Support + " me-0" });
                     return navigation;
                 }
             }

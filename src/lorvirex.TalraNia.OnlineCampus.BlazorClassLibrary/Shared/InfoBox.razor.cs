@@ -20,6 +20,7 @@ public class InfoBox : ComponentBase
     [Parameter] public bool ShowIcon { get; set; } = true;
     [Parameter] public string IconClass { get; set; }
     private TelerikPopover PopoverRef { get; set; }
+    private string ButtonId { get; } = "infoTextButton" + Guid.NewGuid().ToString("N");
 
     protected override void OnInitialized()
     {
@@ -42,7 +43,7 @@ public class InfoBox : ComponentBase
     {
         builder.OpenComponent<TelerikPopover>(0);
         builder.AddComponentParameter(1, "AnimationType", AnimationType.SlideRight);
-        builder.AddComponentParameter(2, "AnchorSelector", "#infoTextButton");
+        builder.AddComponentParameter(2, "AnchorSelector", "#" + ButtonId);
         builder.AddComponentParameter(3, "Collision", PopoverCollision.Fit);
         builder.AddComponentParameter(4, "Offset", 20d);
         builder.AddComponentParameter(5, "Position", PopoverPosition.Bottom);
@@ -56,7 +57,7 @@ public class InfoBox : ComponentBase
         if (TexteType == A1TexteType.InfoIcon)
         {
             builder.OpenElement(12, "span");
-            builder.AddAttribute(13, "id", "infoTextButton");
+            builder.AddAttribute(13, "id", ButtonId);
             builder.AddAttribute(14, "role", "button");
             builder.AddAttribute(15, "class", "abcd k-text-primary");
             builder.AddAttribute(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, InfoClick));

@@ -307,7 +307,7 @@ public class BuchbareTermine : ComponentBase
                     stack.AddAttribute(7, "title", $"Es sind noch {tse.FreiePlaetze} Plätze frei.");
                     stack.AddAttribute(8, "class", "text-end");
                     stack.AddContent(9, tse.FreiePlaetze);
-                    stack.AddMarkupContent(10, "% freie Plätze");
+                    stack.AddMarkupContent(10, " freie Plätze");
                     stack.CloseElement();
                 }));
                 builder.CloseComponent();

@@ -430,6 +430,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer
                 };
                 currentState.FilterDescriptors.Add(desc);
                 await Grid.SetStateAsync(currentState);
+                await OnDateValueChanged.InvokeAsync(dt);
             }
         }
 

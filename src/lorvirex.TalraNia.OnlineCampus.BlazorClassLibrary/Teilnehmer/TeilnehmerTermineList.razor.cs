@@ -78,6 +78,7 @@ public class TeilnehmerTermineList : ComponentBase
                 content.AddComponentParameter(16, "OnTerminRowClicked", EventCallback.Factory.Create<TeilnehmerEvent>(this, TerminRowClicked));
                 content.AddComponentParameter(17, "Settings", Settings);
                 content.AddComponentParameter(18, "OnIcalExportClicked", EventCallback.Factory.Create<List<TeilnehmerEvent>>(this, OnIcalExportClicked));
+                content.AddComponentParameter(20, "OnDateValueChanged", OnDateValueChanged);
                 content.AddComponentReferenceCapture(19, component => { gebuchteTermine = (GebuchteTermine)component; });
                 content.CloseComponent();
             }));

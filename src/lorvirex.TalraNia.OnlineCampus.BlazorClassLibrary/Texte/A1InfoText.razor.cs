@@ -21,6 +21,7 @@ public partial class A1InfoText : ComponentBase
     private A1TexteViewModel currentText { get; set; }
 
     private TelerikPopover PopoverRef { get; set; }
+    private string ButtonId { get; } = "infoTextButton" + Guid.NewGuid().ToString("N");
 
     [Inject] private TexteHttpClient texteService { get; set; }
     [Inject] private FontAwesomeIconClasses fontawesome { get; set; }

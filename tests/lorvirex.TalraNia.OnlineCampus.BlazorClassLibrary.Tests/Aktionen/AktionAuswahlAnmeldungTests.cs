@@ -1,7 +1,10 @@
+using System.Net;
 using Bunit;
+using lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1AktionenWebApi;
 using Microsoft.AspNetCore.Components;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Tests.Helpers;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Tests.Aktionen;
 
@@ -84,5 +87,32 @@ public class AktionAuswahlAnmeldungTests : CampusTestContext, IClassFixture<Back
 
         cut.WaitForAssertion(() => Assert.Contains(
             "Jonas Berg <jonas.berg@example.de>, Aktion 102, Termin 1021", string.Join("\n", backend.Log)), Warten);
+    }
+
+    [Fact]
+    public void A_registration_the_backend_rejects_keeps_the_form_and_says_so()
+    {
+        Services.AddSingleton<IAktionenHttpClient>(new AktionenHttpClient(
+            new HttpClient(new AnmeldungAbgelehnt(backend.Server.CreateHandler())) { BaseAddress = backend.Server.BaseAddress }));
+        var cut = RenderAndChoose("Schnuppervorlesung Informatik");
+        cut.Find("select#Anrede").Change("Herr");
+        cut.Find("#Vorname").Input("Jonas");
+        cut.Find("#Name").Input("Berg");
+        cut.Find("#mail").Input("jonas.berg@example.de");
+        cut.Find("#Datenschutz").Change(true);
+        cut.Find("form").Submit();
+
+        cut.WaitForAssertion(() => Assert.Equal(
+            ["Deine Anmeldung konnte nicht gespeichert werden. Bitte versuche es später noch einmal."], Dialogs.Texts), Warten);
+        Assert.Single(cut.FindAll("form"));
+        Assert.DoesNotContain("Danke!", cut.Markup);
+    }
+
+    private sealed class AnmeldungAbgelehnt(HttpMessageHandler backend) : DelegatingHandler(backend)
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            => request.Method == HttpMethod.Post
+                ? Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError))
+                : base.SendAsync(request, cancellationToken);
     }
 }

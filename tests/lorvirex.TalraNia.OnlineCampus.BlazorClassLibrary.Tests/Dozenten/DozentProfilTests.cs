@@ -1,7 +1,9 @@
 using System.Net;
 using Bunit;
 using lorvirex.TalraNia.DomainLayer.Core.HttpClients.A1WebApi;
+using lorvirex.TalraNia.DomainLayer.Core.ViewModels;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Dozenten;
+using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.SeminarEinheit;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Tests.Helpers;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -38,6 +40,15 @@ public class DozentProfilTests : CampusTestContext, IClassFixture<Backend>
 
         cut.WaitForAssertion(() => Assert.Equal(["Fehler bei der Datenverbindung"], Dialogs.Texts), Warten);
         Assert.Empty(cut.FindAll("tr.k-master-row"));
+    }
+
+    [Fact]
+    public void The_function_of_a_lecturer_is_shown_as_text()
+    {
+        var cut = Render<DozentItem>(p => p.Add(x => x.ShowFunktion, true)
+            .Add(x => x.Dozent, new DozentenViewModel { VollerName = "Dr. Anna Berger", Funktion = "Tutorin <Statistik>" }));
+
+        Assert.Equal(" (Tutorin <Statistik>)", cut.Find(".k-card-title span.small").TextContent);
     }
 
     private sealed class Antwort500 : HttpMessageHandler

@@ -103,4 +103,15 @@ public class TeilnehmerHochschulstatistikTests : CampusTestContext
 
         Gehe(cut, "button.k-wizard-previous", vorDerZusammenfassung);
     }
+
+    [Fact]
+    public void Summary_shows_a_previous_semester_whose_degree_was_left_empty()
+    {
+        var cut = Render<HochschulstatistikZusammenfassung>(p => p
+            .Add(x => x.Hochschulstatistik, new HochschulstatistikTeilnehmerViewModel { EF071Wert = "FU Berlin", EF073Wert = "" }));
+
+        var felder = cut.FindAll("b").Select(b => b.ParentElement!.TextContent).ToList();
+        Assert.Contains("Hochschule: FU Berlin", felder);
+        Assert.Contains("Angestrebter Abschluss: ", felder);
+    }
 }

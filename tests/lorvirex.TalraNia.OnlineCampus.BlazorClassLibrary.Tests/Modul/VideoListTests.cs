@@ -87,10 +87,10 @@ public class VideoListTests : CampusTestContext
     [Theory]
     [InlineData("Video", CampusRolle.Teilnehmer, 3, 2, null)]
     [InlineData("Video", CampusRolle.Teilnehmer, 3, 5, 2)]
-    [InlineData("Video", CampusRolle.Teilnehmer, null, 0, 3)] // without settings the item opens 3 days after its date, as the code has it
+    [InlineData("Video", CampusRolle.Teilnehmer, null, 5, 2)] // without settings the item opens 3 days before its date
     [InlineData("Video", CampusRolle.Dozent, 3, 30, null)]
     [InlineData("Podcast", CampusRolle.Teilnehmer, 3, 5, 2)]
-    [InlineData("Podcast", CampusRolle.Teilnehmer, null, 0, 3)]
+    [InlineData("Podcast", CampusRolle.Teilnehmer, null, 5, 2)]
     [InlineData("Podcast", CampusRolle.Mitarbeiter, 3, 30, null)]
     public void Media_become_available_the_set_days_before_their_date_except_for_staff(string liste, CampusRolle rolle, int? tageVorher, int abInTagen, int? gesperrtBisInTagen)
     {

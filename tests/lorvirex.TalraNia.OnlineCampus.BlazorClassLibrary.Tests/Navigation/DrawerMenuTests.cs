@@ -82,7 +82,7 @@ public class DrawerMenuTests : CampusTestContext
 
     [Theory]
     [InlineData("IST", 0, "|Organisation[Teilnehmer:innen,Termine,Prüfungsleistungen,Schulmaterial]|Service[Nutzer,Zahlungsverlauf,News,Dokumente]|Anmeldungen[Anmeldung,Offene Verträge]|Jobbörse|Support")]
-    [InlineData("IST", 5, "|Organisation[Teilnehmer:innen,Termine,Prüfungsleistungen,Schulmaterial]|Service[Zahlungsverlauf,News]|Anmeldungen|Support")]
+    [InlineData("IST", 5, "|Organisation[Teilnehmer:innen,Termine,Prüfungsleistungen,Schulmaterial]|Service[Zahlungsverlauf,News]|Support")]
     [InlineData("DORBEDEX", 5, "|Organisation[Teilnehmer,Termine,Prüfungsleistungen,Schulmaterial]|Bewerberdatenbank|Offene Verträge|Service[Zahlungsverlauf,Dokumente]|Support")]
     [InlineData("ABC", 0, "|Organisation[Teilnehmer,Termine,Prüfungsleistungen,Schulmaterial]|Service[Einstellungen,Dokumente]|Support")]
     public void Partner_menu_follows_platform_and_account(string plattform, int kontaktId, string expected)
@@ -90,7 +90,7 @@ public class DrawerMenuTests : CampusTestContext
 
     [Theory]
     [InlineData("IST", true, CampusRolle.Student, "a", true, true, "|Module|Termine|Leistungen|Üben|Profil|Specials|Datenbanken|Community|Hilfe|Healthy Habits|Downloads|Support|Anmeldecenter")]
-    [InlineData("IST", true, CampusRolle.Student, "m", true, true, "")]
+    [InlineData("IST", true, CampusRolle.Student, "m", true, true, "|Support")]
     [InlineData("IST", true, CampusRolle.Studienbetrieb, "a", true, true, "|Module|Über Uns|Anmeldecenter")]
     [InlineData("DORBEDEX", false, CampusRolle.Student, "m", true, true, "|Studienverlauf|Termine|Leistungen|Üben|Profil|Zahlungsverlauf|Organisationsunterlagen|IST-Specials|Community[Ansprechpartner,Teilnehmer,News]|Downloads|Support|Anmeldecenter")]
     [InlineData("ABC", false, CampusRolle.Student, "a", false, false, "|Studienverlauf|Termine|Leistungen|Üben|Profil|Community|Support|Anmeldecenter")]

@@ -81,6 +81,8 @@ public class VeranstaltungTests : CampusTestContext, IClassFixture<Backend>
         { "vor Abmeldefrist", Einheit(SeminarFormen.Seminar, 30, angemeldet: true), "Abmeldefrist: {0:d}", "ab" },
         { "nach Abmeldefrist", Einheit(SeminarFormen.Seminar, 10, angemeldet: true), "Eine Abmeldung ist nicht mehr möglich.", null },
         { "Klausur", Einheit(SeminarFormen.Klausur, 60, angemeldet: true), "Eine Online-Abmeldung ist bei Klausuren nicht möglich. Bitte wende Dich an den Studienbetrieb.", null },
+        { "Klausur nach Abmeldefrist", new TeilnehmerSeminarEinheitViewModel { SeminarForm = SeminarFormen.Klausur, Von = DateTime.Today.AddDays(20), AnmeldeFristInTagen = 30, Angemeldet = true },
+            "Eine Online-Abmeldung ist bei Klausuren nicht möglich. Bitte wende Dich an den Studienbetrieb.", null },
         { "Nachprüfung", Einheit(SeminarFormen.Pruefung, 60, angemeldet: true), "Bei einer Nachprüfung ist eine Online-Abmeldung nicht möglich.", null },
         { "noch nicht freigegeben", Einheit(SeminarFormen.Seminar, 400), "Eine Anmeldung ist erst ab {1:D} möglich.", null },
         { "nach Anmeldefrist", Einheit(SeminarFormen.Seminar, 5), "Zu dieser Veranstaltung ist eine Anmeldung nicht mehr möglich. Die Frist zur Anmeldung beträgt 7 Tage.", null },

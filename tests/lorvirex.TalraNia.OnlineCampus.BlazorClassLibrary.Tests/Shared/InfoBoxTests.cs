@@ -29,8 +29,28 @@ public class InfoBoxTests : CampusTestContext
         Assert.Empty(cut.FindAll("div[role=alert]"));
         Assert.DoesNotContain("Prüfung am Montag", cut.Markup);
 
-        cut.Find("#infoTextButton").Click();
+        cut.Find("[id^=infoTextButton]").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("Prüfung am Montag", cut.Find(".k-popover b").TextContent));
+    }
+
+    [Fact]
+    public void Each_info_icon_on_a_page_anchors_its_own_popover()
+    {
+        var cut = Render(builder =>
+        {
+            foreach (var text in new[] { "Erster Hinweis", "Zweiter Hinweis" })
+            {
+                builder.OpenComponent<InfoBox>(0);
+                builder.AddComponentParameter(1, nameof(InfoBox.TexteType), A1TexteType.InfoIcon);
+                builder.AddComponentParameter(2, nameof(InfoBox.InfoIconText), text);
+                builder.CloseComponent();
+            }
+        });
+
+        cut.FindAll("[id^=infoTextButton]")[1].Click();
+
+        var anchor = (string)JSInterop.Invocations["telerikStandIn.positionPopover"].Last().Arguments[1]!;
+        Assert.Equal("Zweiter Hinweis", Assert.Single(cut.FindAll(anchor)).TextContent);
     }
 }

@@ -56,11 +56,11 @@ public class A1InfoTextTests : CampusTestContext, IClassFixture<Backend>
             .Add(x => x.Variante, 2)
             .Add(x => x.TextType, A1TexteType.InfoIcon));
 
-        cut.WaitForElement("#infoTextButton", Warten);
+        cut.WaitForElement("[id^=infoTextButton]", Warten);
         Assert.DoesNotContain("Studienbetrieb", cut.Markup);
         Assert.Empty(cut.FindAll("[role=alert]"));
 
-        cut.Find("#infoTextButton").Click();
+        cut.Find("[id^=infoTextButton]").Click();
         cut.WaitForAssertion(() => Assert.Contains("an den Studienbetrieb", cut.Find(".k-popover").TextContent), Warten);
 
         cut.Find(".k-popover-actions button").Click();
