@@ -1,6 +1,5 @@
-// Die Hilfsklasse des Razor-Compilers zu AzubiRegion.razor.Output.cs: sie fehlte neben der Compiler-Ausgabe.
-// Jede Methode öffnet die Komponente und setzt die Parameter in der Reihenfolge der Sequenznummern,
-// wie der Razor-Compiler es schreibt (Namen wie in AzubiTaetigkeitsfeld.razor.cs).
+// Die Hilfsklasse des Razor-Compilers zu AzubiRegion: jede Methode öffnet die Komponente
+// und setzt die Parameter in der Reihenfolge der Sequenznummern.
 namespace __Blazor.lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi.AzubiRegion
 {
     #line hidden
