@@ -150,10 +150,10 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
                     FileExtensions = Aktion.AllowedExtensions.Split(',').ToList();//File Ending for allowd files
                     foreach (string element in FileExtensions)
                     {
-                        string Extensions = element.Trim(); // Remove Space
-                        if (!Extensions.StartsWith("."))
-                            Extensions = "." + Extensions; // Add dot if necessary
-                        AllowedFileTypes.Add(Extensions);
+                        string trimmedFileExtension = element.Trim(); // Remove Space
+                        if (!trimmedFileExtension.StartsWith("."))
+                            trimmedFileExtension = "." + trimmedFileExtension; // Add dot if necessary
+                        AllowedFileTypes.Add(trimmedFileExtension);
                     }
                 }
                 IsInitialized = true;
@@ -185,10 +185,10 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
         {
             if (input is string && (input as string).Length > 0)
             {
-                var startbo = await teilnehmerHttpClient.GetOrtByPlz(input as string);
-                if (startbo.Item1.IsSuccessStatusCode && !string.IsNullOrEmpty(startbo.Item2))
+                var ortResponse = await teilnehmerHttpClient.GetOrtByPlz(input as string);
+                if (ortResponse.Item1.IsSuccessStatusCode && !string.IsNullOrEmpty(ortResponse.Item2))
                 {
-                    Ort = startbo.Item2;
+                    Ort = ortResponse.Item2;
                 }
             }
         }
@@ -196,12 +196,12 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Aktionen
         public async Task<bool> OnAnmeldenHandler(InfoTagViewModel InfoTag)
         {
              
-            var x = await aktionenHttpClient.WriteInfoTagAsync(InfoTag);
-            if (!x.IsSuccessStatusCode)
+            var response = await aktionenHttpClient.WriteInfoTagAsync(InfoTag);
+            if (!response.IsSuccessStatusCode)
             {
                 await this.Dialogs.AlertAsync("Deine Anmeldung konnte nicht gespeichert werden. Bitte versuche es später noch einmal.", "Fehler");
             }
-            return x.IsSuccessStatusCode;
+            return response.IsSuccessStatusCode;
         }
         async Task OnValidSubmitHandler()
         {

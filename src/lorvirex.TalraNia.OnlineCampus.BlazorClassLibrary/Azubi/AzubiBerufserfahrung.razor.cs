@@ -79,23 +79,23 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
 
             if (argsItem is AzubiBerufserfahrungDetailViewModel azubiBerufserfahrungDetail)
             {
-                var ausbildungDetail = AzubiBerufserfahrungDetails!.SingleOrDefault(i => i.BerufserfahrungId == azubiBerufserfahrungDetail.BerufserfahrungId);
-                if (ausbildungDetail != null)
+                var berufserfahrungDetail = AzubiBerufserfahrungDetails!.SingleOrDefault(i => i.BerufserfahrungId == azubiBerufserfahrungDetail.BerufserfahrungId);
+                if (berufserfahrungDetail != null)
                 {
-                    if (ausbildungDetail.JobArtId != azubiBerufserfahrungDetail.JobArtId ||
-                        ausbildungDetail.Branche != azubiBerufserfahrungDetail.Branche ||
-                        ausbildungDetail.Von != azubiBerufserfahrungDetail.Von ||
-                        ausbildungDetail.Bis != azubiBerufserfahrungDetail.Bis ||
-                        ausbildungDetail.Taetigkeit != azubiBerufserfahrungDetail.Taetigkeit)
+                    if (berufserfahrungDetail.JobArtId != azubiBerufserfahrungDetail.JobArtId ||
+                        berufserfahrungDetail.Branche != azubiBerufserfahrungDetail.Branche ||
+                        berufserfahrungDetail.Von != azubiBerufserfahrungDetail.Von ||
+                        berufserfahrungDetail.Bis != azubiBerufserfahrungDetail.Bis ||
+                        berufserfahrungDetail.Taetigkeit != azubiBerufserfahrungDetail.Taetigkeit)
                     {
                         await UpdateBerufserfahrung.InvokeAsync(azubiBerufserfahrungDetail);
 
-                        ausbildungDetail.Branche = azubiBerufserfahrungDetail.Branche;
-                        ausbildungDetail.Taetigkeit = azubiBerufserfahrungDetail.Taetigkeit;
-                        ausbildungDetail.JobArtId = azubiBerufserfahrungDetail.JobArtId;
-                        ausbildungDetail.Von = azubiBerufserfahrungDetail.Von;
-                        ausbildungDetail.Bis = azubiBerufserfahrungDetail.Bis;
-                        ausbildungDetail.BerufserfahrungId = azubiBerufserfahrungDetail.BerufserfahrungId;
+                        berufserfahrungDetail.Branche = azubiBerufserfahrungDetail.Branche;
+                        berufserfahrungDetail.Taetigkeit = azubiBerufserfahrungDetail.Taetigkeit;
+                        berufserfahrungDetail.JobArtId = azubiBerufserfahrungDetail.JobArtId;
+                        berufserfahrungDetail.Von = azubiBerufserfahrungDetail.Von;
+                        berufserfahrungDetail.Bis = azubiBerufserfahrungDetail.Bis;
+                        berufserfahrungDetail.BerufserfahrungId = azubiBerufserfahrungDetail.BerufserfahrungId;
                     }
                     else
                     {

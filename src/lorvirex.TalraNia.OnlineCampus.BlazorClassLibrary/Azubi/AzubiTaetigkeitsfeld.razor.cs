@@ -36,8 +36,8 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
             __builder.AddComponentParameter(10, "ConfirmDelete", true);
             __builder.AddComponentParameter(11, "OnUpdate", EventCallback.Factory.Create<GridCommandEventArgs>(this, UpdateTaetigkeitItem));
             __builder.AddComponentParameter(12, "OnDelete", EventCallback.Factory.Create<GridCommandEventArgs>(this, DeleteTaetigkeitItem));
-            __builder.AddComponentParameter(13, "OnCreate", EventCallback.Factory.Create<GridCommandEventArgs>(this, CreateTeatigkeitItem));
-            __builder.AddComponentParameter(14, "OnAdd", EventCallback.Factory.Create<GridCommandEventArgs>(this, AddTeatigkeitItem));
+            __builder.AddComponentParameter(13, "OnCreate", EventCallback.Factory.Create<GridCommandEventArgs>(this, CreateTaetigkeitItem));
+            __builder.AddComponentParameter(14, "OnAdd", EventCallback.Factory.Create<GridCommandEventArgs>(this, AddTaetigkeitItem));
             __builder.AddComponentParameter(15, "GridToolBarTemplate", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenComponent<GridCommandButton>(16);
@@ -247,7 +247,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
             }
         }
     }
-    private async Task CreateTeatigkeitItem(GridCommandEventArgs args)
+    private async Task CreateTaetigkeitItem(GridCommandEventArgs args)
     {
         if (!AzubiTaetigkeitenDetails.Any(a => a.TaetigkeitDetailId == null))
         {
@@ -255,7 +255,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
         }
     }
 
-    private void AddTeatigkeitItem(GridCommandEventArgs args)
+    private void AddTaetigkeitItem(GridCommandEventArgs args)
     {
         if (args.Item is AzubiTaetigkeitDetailViewModel item)
         {

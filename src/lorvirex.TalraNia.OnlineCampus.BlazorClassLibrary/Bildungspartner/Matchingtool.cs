@@ -40,7 +40,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Bildungspartner
                 builder.AddComponentParameter(7, "Sortable", false);
                 builder.AddComponentParameter(8, "Pageable", false);
                 builder.AddComponentParameter(9, "OnCreate", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnCreateHandler));
-                builder.AddComponentParameter(10, "OnDelete", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnDeleteHandle));
+                builder.AddComponentParameter(10, "OnDelete", EventCallback.Factory.Create<GridCommandEventArgs>(this, OnDeleteHandler));
                 builder.AddComponentParameter(11, "ConfirmDelete", true);
                 builder.AddComponentParameter(12, "SortMode", SortMode.Multiple);
                 builder.AddComponentParameter(13, "GridSettings", (RenderFragment)BuildGridSettings);
@@ -159,7 +159,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Bildungspartner
             }
         }
 
-        private async Task OnDeleteHandle(GridCommandEventArgs args)
+        private async Task OnDeleteHandler(GridCommandEventArgs args)
         {
             if (args.Item is BildungspartnerBewerberSucheViewModel item)
             {

@@ -105,7 +105,7 @@ public partial class VideoItem
         }
     }
 
-    private async void OnLoadadDataHandler(VideoState state)
+    private async void OnLoadedDataHandler(VideoState state)
     {
         if (TrackingEnabled)
         {

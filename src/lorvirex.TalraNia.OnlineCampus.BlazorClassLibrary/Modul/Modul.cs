@@ -45,7 +45,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
         public bool IsSmall { get; set; }
 
         [Inject]
-        private FontAwesomeIconClasses fontAwaesome { get; set; }
+        private FontAwesomeIconClasses fontawesome { get; set; }
 
         private int activeTabIndex { get; set; }
         private TelerikTabStrip tabstrip { get; set; }
@@ -68,7 +68,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             builder.OpenComponent<TabStripTab>(0);
             builder.AddComponentParameter(1, "Visible", Lehreinheiten.Any());
             builder.AddAttribute(2, "HeaderTemplate",
-                TabHeader($"Lehreinheiten [{Lehreinheiten.Count}]", fontAwaesome.Lehreinheiten));
+                TabHeader($"Lehreinheiten [{Lehreinheiten.Count}]", fontawesome.Lehreinheiten));
             builder.AddAttribute(3, "Content", (RenderFragment)(content =>
             {
                 content.OpenComponent<LehreinheitListe>(0);
@@ -88,7 +88,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             builder.OpenComponent<TabStripTab>(10);
             builder.AddComponentParameter(11, "Visible", OnlineVorlesungen.Any());
             builder.AddAttribute(12, "HeaderTemplate",
-                TabHeader($"Online-Vorlesungen [{OnlineVorlesungen.Count}]", fontAwaesome.Videos));
+                TabHeader($"Online-Vorlesungen [{OnlineVorlesungen.Count}]", fontawesome.Videos));
             builder.AddAttribute(13, "Content", (RenderFragment)(content =>
             {
                 content.OpenComponent<VideoList>(0);
@@ -106,7 +106,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             builder.OpenComponent<TabStripTab>(20);
             builder.AddComponentParameter(21, "Visible", WebbasedTraining.Any());
             builder.AddAttribute(22, "HeaderTemplate",
-                TabHeader($"Webbased-Training [{WebbasedTraining.Count}]", fontAwaesome.WebBasedTraining));
+                TabHeader($"Webbased-Training [{WebbasedTraining.Count}]", fontawesome.WebBasedTraining));
             builder.AddAttribute(23, "Content", MaterialContent(WebbasedTraining, false));
             builder.CloseComponent();
 
@@ -114,7 +114,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             builder.OpenComponent<TabStripTab>(30);
             builder.AddComponentParameter(31, "Visible", Webcast.Any());
             builder.AddAttribute(32, "HeaderTemplate",
-                TabHeader($"Webcasts [{Webcast.Count}]", fontAwaesome.WebCast));
+                TabHeader($"Webcasts [{Webcast.Count}]", fontawesome.WebCast));
             builder.AddAttribute(33, "Content", MaterialContent(Webcast, false));
             builder.CloseComponent();
 
@@ -123,7 +123,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Modul
             builder.AddComponentParameter(41, "Title", "");
             builder.AddComponentParameter(42, "Visible", Arbeitsunterlagen.Any());
             builder.AddAttribute(43, "HeaderTemplate",
-                TabHeader($"{TabArbeitsmaterialienTitle} [{Arbeitsunterlagen.Count}]", fontAwaesome.Arbeitsunterlagen));
+                TabHeader($"{TabArbeitsmaterialienTitle} [{Arbeitsunterlagen.Count}]", fontawesome.Arbeitsunterlagen));
             builder.AddAttribute(44, "Content", MaterialContent(Arbeitsunterlagen, true));
             builder.CloseComponent();
         }

@@ -87,7 +87,7 @@ public class TeilnehmerModul : ComponentBase
     public IEnumerable<object> ExpandedItems { get; set; } = new List<object>();
 
     [Inject]
-    FontAwesomeIconClasses fontAwaesome { get; set; } = default!;
+    FontAwesomeIconClasses fontawesome { get; set; } = default!;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -202,21 +202,21 @@ public class TeilnehmerModul : ComponentBase
             {
                 this.contentTemplateItems = new List<ContentTemplateItem>
                 {
-                    new ContentTemplateItem { Id = 0, Title = "Allgemeines", IconCssClass = this.fontAwaesome.Information, Visible = !String.IsNullOrEmpty(this.TeilnehmerModulItem?.Beschreibung) & this.IsHochschule },
-                    new ContentTemplateItem { Id = 1, Count = this.TeilnehmerModulItem?.Lehreinheiten.Count, Title = "Studienhefte", IconCssClass = this.fontAwaesome.Lehreinheiten, Visible = this.TeilnehmerModulItem?.Lehreinheiten.Any() == true },
-                    new ContentTemplateItem { Id = 2, Count = this.TeilnehmerModulItem?.Podcasts.Count, Title = "Podcasts", IconCssClass = this.fontAwaesome.Podcast, Visible = this.TeilnehmerModulItem?.Podcasts.Any() == true },
-                    new ContentTemplateItem { Id = 3, Count = this.TeilnehmerModulItem?.OnlineVorlesungen.Count, Title = "Online-Vorlesungen", IconCssClass = this.fontAwaesome.Videos, Visible = this.TeilnehmerModulItem?.OnlineVorlesungen.Any() == true },
-                    new ContentTemplateItem { Id = 4, Count = this.TeilnehmerModulItem?.WebbasedTraining.Count, Title = "Webbased-Training", IconCssClass = this.fontAwaesome.WebBasedTraining, Visible = this.TeilnehmerModulItem?.WebbasedTraining.Any() == true },
-                    new ContentTemplateItem { Id = 5, Count = this.TeilnehmerModulItem?.Webcast.Count, Title = "Webcast", IconCssClass = this.fontAwaesome.WebCast, Visible = this.TeilnehmerModulItem?.Webcast.Any() == true },
-                    new ContentTemplateItem { Id = 6, Count = this.TeilnehmerModulItem?.ModulVeranstaltungen.Count + this.TeilnehmerModulItem?.ModulVeranstaltungenBuchbar.Count, Title = "Veranstaltungen", IconCssClass = this.fontAwaesome.Veranstaltungen, Visible = this.TeilnehmerModulItem?.HasVeranstaltungen ?? false },
-                    new ContentTemplateItem { Id = 7, Count = this.TeilnehmerModulItem?.Arbeitsunterlagen.Count, Title = this.IsHochschule ? "Aktuelle Informationen" : "Arbeitsmaterialien" , IconCssClass = this.fontAwaesome.Arbeitsunterlagen, Visible = this.TeilnehmerModulItem?.Arbeitsunterlagen.Any() == true },
-                    new ContentTemplateItem { Id = 8, Count = this.TeilnehmerModulItem?.StudiumLeistungen.Count, Title = "Prüfungsleistungen", IconCssClass = this.fontAwaesome.Pruefungsleistungen, Visible = this.TeilnehmerModulItem?.StudiumLeistungen?.Any() == true },
-                    new ContentTemplateItem { Id = 9, Count = this.TeilnehmerModulItem?.ModulDozenten.Count, Title = "Dozierende", IconCssClass = this.fontAwaesome.Dozent, Visible = this.TeilnehmerModulItem?.ModulDozenten?.Any() == true },
-                    new ContentTemplateItem { Id = 10, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontAwaesome.Praxisberichte, Visible = false },
-                    new ContentTemplateItem { Id = 11, Count = 0, Title = "Modulevaluation", IconCssClass = this.fontAwaesome.Module, Visible = false },
-                    new ContentTemplateItem { Id = 12, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontAwaesome.Praxisberichte, Visible = false },
-                    new ContentTemplateItem { Id = 13, Count = 0, Title = "Abschlussprüfung", IconCssClass = this.fontAwaesome.Module, Visible = false },
-                    new ContentTemplateItem { Id = 14, Count = null, Title = "Abmelden", IconCssClass = this.fontAwaesome.AnAbmeldung, Visible = this.TeilnehmerModulItem?.ModulTypId == 2 && this.TeilnehmerModulItem?.ModulStartDatum > DateTime.Today }
+                    new ContentTemplateItem { Id = 0, Title = "Allgemeines", IconCssClass = this.fontawesome.Information, Visible = !String.IsNullOrEmpty(this.TeilnehmerModulItem?.Beschreibung) & this.IsHochschule },
+                    new ContentTemplateItem { Id = 1, Count = this.TeilnehmerModulItem?.Lehreinheiten.Count, Title = "Studienhefte", IconCssClass = this.fontawesome.Lehreinheiten, Visible = this.TeilnehmerModulItem?.Lehreinheiten.Any() == true },
+                    new ContentTemplateItem { Id = 2, Count = this.TeilnehmerModulItem?.Podcasts.Count, Title = "Podcasts", IconCssClass = this.fontawesome.Podcast, Visible = this.TeilnehmerModulItem?.Podcasts.Any() == true },
+                    new ContentTemplateItem { Id = 3, Count = this.TeilnehmerModulItem?.OnlineVorlesungen.Count, Title = "Online-Vorlesungen", IconCssClass = this.fontawesome.Videos, Visible = this.TeilnehmerModulItem?.OnlineVorlesungen.Any() == true },
+                    new ContentTemplateItem { Id = 4, Count = this.TeilnehmerModulItem?.WebbasedTraining.Count, Title = "Webbased-Training", IconCssClass = this.fontawesome.WebBasedTraining, Visible = this.TeilnehmerModulItem?.WebbasedTraining.Any() == true },
+                    new ContentTemplateItem { Id = 5, Count = this.TeilnehmerModulItem?.Webcast.Count, Title = "Webcast", IconCssClass = this.fontawesome.WebCast, Visible = this.TeilnehmerModulItem?.Webcast.Any() == true },
+                    new ContentTemplateItem { Id = 6, Count = this.TeilnehmerModulItem?.ModulVeranstaltungen.Count + this.TeilnehmerModulItem?.ModulVeranstaltungenBuchbar.Count, Title = "Veranstaltungen", IconCssClass = this.fontawesome.Veranstaltungen, Visible = this.TeilnehmerModulItem?.HasVeranstaltungen ?? false },
+                    new ContentTemplateItem { Id = 7, Count = this.TeilnehmerModulItem?.Arbeitsunterlagen.Count, Title = this.IsHochschule ? "Aktuelle Informationen" : "Arbeitsmaterialien" , IconCssClass = this.fontawesome.Arbeitsunterlagen, Visible = this.TeilnehmerModulItem?.Arbeitsunterlagen.Any() == true },
+                    new ContentTemplateItem { Id = 8, Count = this.TeilnehmerModulItem?.StudiumLeistungen.Count, Title = "Prüfungsleistungen", IconCssClass = this.fontawesome.Pruefungsleistungen, Visible = this.TeilnehmerModulItem?.StudiumLeistungen?.Any() == true },
+                    new ContentTemplateItem { Id = 9, Count = this.TeilnehmerModulItem?.ModulDozenten.Count, Title = "Dozierende", IconCssClass = this.fontawesome.Dozent, Visible = this.TeilnehmerModulItem?.ModulDozenten?.Any() == true },
+                    new ContentTemplateItem { Id = 10, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontawesome.Praxisberichte, Visible = false },
+                    new ContentTemplateItem { Id = 11, Count = 0, Title = "Modulevaluation", IconCssClass = this.fontawesome.Module, Visible = false },
+                    new ContentTemplateItem { Id = 12, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontawesome.Praxisberichte, Visible = false },
+                    new ContentTemplateItem { Id = 13, Count = 0, Title = "Abschlussprüfung", IconCssClass = this.fontawesome.Module, Visible = false },
+                    new ContentTemplateItem { Id = 14, Count = null, Title = "Abmelden", IconCssClass = this.fontawesome.AnAbmeldung, Visible = this.TeilnehmerModulItem?.ModulTypId == 2 && this.TeilnehmerModulItem?.ModulStartDatum > DateTime.Today }
                 };
 
                 if (this.ExpandedItems.Any())

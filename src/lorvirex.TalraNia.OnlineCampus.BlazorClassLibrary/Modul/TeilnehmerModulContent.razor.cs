@@ -64,7 +64,7 @@ public partial class TeilnehmerModulContent
 
     #endregion
 
-    #region Webbasted Training und Webcast
+    #region Webbased Training und Webcast
 
     [Parameter]
     public TeilnehmerLeistungParameterViewModel TeilnehmerLeistungParameter { get; set; } = new();

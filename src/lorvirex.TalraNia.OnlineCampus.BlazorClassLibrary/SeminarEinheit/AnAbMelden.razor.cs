@@ -144,7 +144,7 @@ public class AnAbMelden : ComponentBase
             }
             else if (TeilnehmerSeminarEinheit.Angemeldet || TeilnehmerSeminarEinheit.NurUnterlagen)
             {
-                (string newValue, bool value1) =
+                (string text, bool showAbmeldung) =
                     TeilnehmerSeminarEinheit switch
                     {
                         { SeminarForm: SeminarFormen.Klausur, IgnoreVeranstaltungsabsage: false, AZVW: false } when TeilnehmerSeminarEinheit.AnmeldeFristInTagen >= AbmeldeFristInTagen && TeilnehmerSeminarEinheit.Von >= DateTime.Today.AddDays(AbmeldeFristInTagen)
@@ -160,8 +160,8 @@ public class AnAbMelden : ComponentBase
                         _ when TeilnehmerSeminarEinheit.Angemeldet || TeilnehmerSeminarEinheit.NurUnterlagen => (A1TexteDictionary.GetValueOrDefault("TeilnehmerCampus_Veranstaltung_AnAbmelden_AbmeldungNichtMehrMöglich", "\"TeilnehmerCampus_Veranstaltung_AnAbmelden_AbmeldungNichtMehrMöglich\" nicht in A1-Texte hinterlegt."), false),
                         _ => (A1TexteDictionary.GetValueOrDefault("TeilnehmerCampus_Veranstaltung_AnAbmelden_Angemeldet", "\"TeilnehmerCampus_Veranstaltung_AnAbmelden_Angemeldet\" nicht in A1-Texte hinterlegt."), false)
                     };
-                Anmeldungstext = newValue;
-                ShowAbmeldungButton = value1;
+                Anmeldungstext = text;
+                ShowAbmeldungButton = showAbmeldung;
             }
             else
             {

@@ -1,7 +1,6 @@
 using lorvirex.TalraNia.DomainLayer.Core.Constants;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 using Microsoft.AspNetCore.Components;
-using Pdfc = lorvirex.TalraNia.DomainLayer.Core.Constants.FontAwesomeIconClasses;
 
 namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.SeminarEinheit
 {
@@ -10,7 +9,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.SeminarEinheit
         [Parameter, EditorRequired]
         public List<TeilnehmerRatingViewModel> TeilnehmerRatingList { get; set; } = [];
         public Telerik.Blazor.Components.TelerikGrid<TeilnehmerRatingViewModel> Grid { get; set; } = default!;
-        [Inject] Pdfc fontawesome { get; set; } = default!;
+        [Inject] FontAwesomeIconClasses fontawesome { get; set; } = default!;
         bool showAntworten { get; set; }
         TeilnehmerRatingViewModel currentRating { get; set; } = default!;
         async Task ShowRatings(TeilnehmerRatingViewModel rating)
