@@ -13,7 +13,7 @@ namespace Telerik.Blazor
     public enum StackLayoutHorizontalAlign { Left, Center, Stretch, Start = Left }
     public enum StackLayoutVerticalAlign { Top, Center, Bottom, Stretch }
 
-    public enum WindowState { Default, Maximized, Normal = Default }
+    public enum WindowState { Default, Maximized }
     public enum AdaptiveMode { None }
     public enum LoaderType { InfiniteSpinner }
 

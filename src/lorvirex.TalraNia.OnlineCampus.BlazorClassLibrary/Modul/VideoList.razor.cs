@@ -95,7 +95,7 @@ public partial class VideoList : ComponentBase, IDisposable
 
                 SelectedVideo = modulDok;
                 windowSize = "md";
-                windowState = modulDok.LernBlitzTyp == LernblitzTyp.Vertikal ? WindowState.Maximized : WindowState.Normal;
+                windowState = modulDok.LernBlitzTyp == LernblitzTyp.Vertikal ? WindowState.Maximized : WindowState.Default;
                 PlayVideo = true;
             });
         }

@@ -42,7 +42,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.SeminarEinheit
         {
             SelectedSeminarEinheitDetail = seminarEinheitDetail;
             windowSize = "md";
-            windowState = WindowState.Normal;
+            windowState = WindowState.Default;
             ShowZoomAufzeichnungWindow = true;
             await OnShowZoomAufzeichnungen.InvokeAsync(seminarEinheitDetail);
         }

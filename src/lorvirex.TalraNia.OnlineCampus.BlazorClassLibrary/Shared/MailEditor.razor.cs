@@ -84,7 +84,7 @@ public class MailEditor : ComponentBase
             items.AddAttribute(27, "Template", (RenderFragment)(subject =>
             {
                 subject.OpenComponent<TelerikTextBox>(28);
-                subject.AddComponentParameter(29, "PlaceHolder", "Betreff");
+                subject.AddComponentParameter(29, "Placeholder", "Betreff");
                 subject.AddComponentParameter(30, "Width", "100%");
                 subject.AddComponentParameter(31, "Value", email.Subject);
                 subject.AddComponentParameter(32, "ValueChanged", EventCallback.Factory.Create<string>(this, value => email.Subject = value));

@@ -449,7 +449,7 @@ public class BuchbareTermine : ComponentBase
             {
                 return WindowState.Maximized;
             }
-            return WindowState.Normal;
+            return WindowState.Default;
         }
     }
 
