@@ -75,9 +75,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
 
         private async Task UpdateBerufserfahrungItem(GridCommandEventArgs args)
         {
-            var argsItem = args.Item;
-
-            if (argsItem is AzubiBerufserfahrungDetailViewModel azubiBerufserfahrungDetail)
+            if (args.Item is AzubiBerufserfahrungDetailViewModel azubiBerufserfahrungDetail)
             {
                 var berufserfahrungDetail = AzubiBerufserfahrungDetails!.SingleOrDefault(i => i.BerufserfahrungId == azubiBerufserfahrungDetail.BerufserfahrungId);
                 if (berufserfahrungDetail != null)

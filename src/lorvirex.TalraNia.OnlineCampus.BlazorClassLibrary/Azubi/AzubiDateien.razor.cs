@@ -47,9 +47,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
         // Create
         private async Task CreateUploadItem(GridCommandEventArgs args)
         {
-            var uploads = AzubiUploadDetails.Any(a => !a.UploadId.HasValue);
-
-            if (!uploads)
+            if (!AzubiUploadDetails.Any(a => !a.UploadId.HasValue))
             {
                 if (args.Item is AzubiUploadDetailViewModel argsItem)
                 {
@@ -77,9 +75,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
         // Update
         private async Task UpdateUploadItem(GridCommandEventArgs args)
         {
-            object item = args.Item;
-
-            if (item is AzubiUploadDetailViewModel argsItem)
+            if (args.Item is AzubiUploadDetailViewModel argsItem)
             {
                 var upload = AzubiUploadDetails.SingleOrDefault(i => i.UploadId == argsItem.UploadId);
 

@@ -274,8 +274,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Azubi
 
     private async Task UpdateTaetigkeitItem(GridCommandEventArgs args)
     {
-        object item = args.Item;
-        if (item is AzubiTaetigkeitDetailViewModel argsItem)
+        if (args.Item is AzubiTaetigkeitDetailViewModel argsItem)
         {
             var taetigkeitDetail =
                 AzubiTaetigkeitenDetails.SingleOrDefault(i => i.TaetigkeitDetailId == argsItem.TaetigkeitDetailId);

@@ -27,7 +27,7 @@ public class Upload : ComponentBase
 
     private TeilnehmerUploadViewModel UploadViewModel { get; set; } = new TeilnehmerUploadViewModel();
     private List<string> AllowedExtensions = new List<string>() { ".doc", ".docx", ".txt", ".rtf" };
-    private int MaxFileSize = (int)10485760;
+    private int MaxFileSize = 10485760;
     private bool EigenstaendigkeitsErklaerung { get; set; } = false;
     #endregion
     #region Rendering

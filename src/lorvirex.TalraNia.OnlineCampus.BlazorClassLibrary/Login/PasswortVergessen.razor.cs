@@ -99,7 +99,7 @@ public class PasswortVergessen : ComponentBase
             if (!HideUsername) {
                 items.OpenComponent<FormItem>(11);
                 items.AddComponentParameter(12, "Field", "Username");
-                items.AddComponentParameter(13, "Hint", (string)L["Form_Username_Hint"]);
+                items.AddComponentParameter(13, "Hint", L["Form_Username_Hint"]);
                 items.AddAttribute(14, "Template", (RenderFragment)(item => {
                     item.OpenElement(15, "label");
                     item.AddAttribute(16, "for", "user");

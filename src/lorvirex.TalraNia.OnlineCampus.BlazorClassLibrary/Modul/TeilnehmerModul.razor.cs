@@ -111,7 +111,7 @@ public class TeilnehmerModul : ComponentBase
             var panelItems = contentTemplateItems.Where(c => c.Visible).OrderBy(k => k.Id).ToList();
 
             builder.OpenComponent<TelerikPanelBar>(9);
-            builder.AddComponentParameter(10, "Data", (IEnumerable<object>)panelItems);
+            builder.AddComponentParameter(10, "Data", panelItems);
             builder.AddComponentParameter(11, "ExpandMode", PanelBarExpandMode.Single);
             builder.AddComponentParameter(12, "ExpandedItems", ExpandedItems);
             builder.AddComponentParameter(13, "ExpandedItemsChanged", EventCallback.Factory.Create<IEnumerable<object>>(this, value => { ExpandedItems = value; }));

@@ -146,7 +146,6 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Navigation
 		/// </summary>
 		protected override async Task OnParametersSetAsync()
         {
-            string currentUrl = navigationManager.Uri;
 			string page = GetCurrentPage().ToLowerInvariant();
             DrawerItem item = Data.Where(p => p.Url != null && p.Url.ToLowerInvariant() == page).FirstOrDefault();
 

@@ -61,7 +61,7 @@ public class AnAbMelden : ComponentBase
             toolbar.AddComponentParameter(9, "Title", "Teilnahme an der Veranstaltung bestätigen.");
             toolbar.AddComponentParameter(10, "OnClick",
                 EventCallback.Factory.Create<MouseEventArgs>(this, () => OnVeranstaltungAnmelden.InvokeAsync(TeilnehmerSeminarEinheit)));
-            toolbar.AddComponentParameter(11, "Icon", (object)fontawesome.AnmeldungTeilnehmer);
+            toolbar.AddComponentParameter(11, "Icon", fontawesome.AnmeldungTeilnehmer);
             toolbar.AddAttribute(12, "ChildContent", (RenderFragment)(button =>
             {
                 button.AddContent(13, "Anmelden");
@@ -71,7 +71,7 @@ public class AnAbMelden : ComponentBase
             toolbar.OpenComponent<ToolBarButton>(15);
             toolbar.AddComponentParameter(16, "Visible", ShowAbmeldungButton);
             toolbar.AddComponentParameter(17, "Title", "Teilnahme an der Veranstaltung absagen.");
-            toolbar.AddComponentParameter(18, "Icon", (object)fontawesome.Abgesagt);
+            toolbar.AddComponentParameter(18, "Icon", fontawesome.Abgesagt);
             toolbar.AddComponentParameter(19, "OnClick",
                 EventCallback.Factory.Create<MouseEventArgs>(this, () => OnVeranstaltungAbmelden.InvokeAsync(TeilnehmerSeminarEinheit)));
             toolbar.AddAttribute(20, "ChildContent", (RenderFragment)(button =>
@@ -82,7 +82,7 @@ public class AnAbMelden : ComponentBase
             toolbar.AddMarkupContent(22, "\r\n    ");
             toolbar.OpenComponent<ToolBarButton>(23);
             toolbar.AddComponentParameter(24, "Visible", ShowBuchungFreigeben);
-            toolbar.AddComponentParameter(25, "Icon", (object)fontawesome.Abgesagt);
+            toolbar.AddComponentParameter(25, "Icon", fontawesome.Abgesagt);
             toolbar.AddComponentParameter(26, "Title", "Wenn Du diese Buchung freigibst, kannst Du dieses Online-Tutorium erneut buchen.");
             toolbar.AddComponentParameter(27, "OnClick",
                 EventCallback.Factory.Create<MouseEventArgs>(this, () => OnVeranstaltungAbmelden.InvokeAsync(TeilnehmerSeminarEinheit)));

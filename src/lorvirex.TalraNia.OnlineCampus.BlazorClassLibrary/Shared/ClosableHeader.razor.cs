@@ -36,7 +36,7 @@ public class ClosableHeader : ComponentBase
             stack.OpenComponent<TelerikButton>(16);
             stack.AddComponentParameter(17, "FillMode", "solid");
             stack.AddComponentParameter(18, "Size", "sm");
-            stack.AddComponentParameter(19, "Icon", (object)fontawesome.X);
+            stack.AddComponentParameter(19, "Icon", fontawesome.X);
             stack.AddComponentParameter(20, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OnClose));
             stack.CloseComponent();
             stack.CloseElement();

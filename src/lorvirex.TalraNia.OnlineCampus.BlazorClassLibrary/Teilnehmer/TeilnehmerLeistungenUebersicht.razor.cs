@@ -228,7 +228,7 @@ namespace lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer
             builder.AddAttribute(24, "Praesentationen", Praesentationen);
             builder.AddAttribute(25, "Praxisphasen", Praxisphasen);
             builder.AddAttribute(26, "Projektarbeiten", Projektarbeiten);
-            builder.AddAttribute(27, "Rolle", (object)Rolle);
+            builder.AddAttribute(27, "Rolle", Rolle);
             builder.AddAttribute(28, "Settings", Settings);
             builder.AddAttribute(29, "TeilnehmerAttesteViewModel", TeilnehmerAttesteViewModel);
             builder.AddAttribute(30, "Uebungsklausuren", Uebungsklausuren);
