@@ -4,6 +4,7 @@ using lorvirex.TalraNia.DomainLayer.Core.ViewModels;
 using lorvirex.TalraNia.DomainLayer.Core.ViewModels.Teilnehmer;
 using lorvirex.TalraNia.Models.Core.Settings;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Classes;
+using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Enums;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Shared;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.Teilnehmer;
 using lorvirex.TalraNia.OnlineCampus.BlazorClassLibrary.ViewModels;
@@ -203,15 +204,15 @@ public class TeilnehmerModul : ComponentBase
                 this.contentTemplateItems = new List<ContentTemplateItem>
                 {
                     new ContentTemplateItem { Id = 0, Title = "Allgemeines", IconCssClass = this.fontawesome.Information, Visible = !String.IsNullOrEmpty(this.TeilnehmerModulItem?.Beschreibung) & this.IsHochschule },
-                    new ContentTemplateItem { Id = 1, Count = this.TeilnehmerModulItem?.Lehreinheiten.Count, Title = "Studienhefte", IconCssClass = this.fontawesome.Lehreinheiten, Visible = this.TeilnehmerModulItem?.Lehreinheiten.Any() == true },
-                    new ContentTemplateItem { Id = 2, Count = this.TeilnehmerModulItem?.Podcasts.Count, Title = "Podcasts", IconCssClass = this.fontawesome.Podcast, Visible = this.TeilnehmerModulItem?.Podcasts.Any() == true },
-                    new ContentTemplateItem { Id = 3, Count = this.TeilnehmerModulItem?.OnlineVorlesungen.Count, Title = "Online-Vorlesungen", IconCssClass = this.fontawesome.Videos, Visible = this.TeilnehmerModulItem?.OnlineVorlesungen.Any() == true },
-                    new ContentTemplateItem { Id = 4, Count = this.TeilnehmerModulItem?.WebbasedTraining.Count, Title = "Webbased-Training", IconCssClass = this.fontawesome.WebBasedTraining, Visible = this.TeilnehmerModulItem?.WebbasedTraining.Any() == true },
-                    new ContentTemplateItem { Id = 5, Count = this.TeilnehmerModulItem?.Webcast.Count, Title = "Webcast", IconCssClass = this.fontawesome.WebCast, Visible = this.TeilnehmerModulItem?.Webcast.Any() == true },
-                    new ContentTemplateItem { Id = 6, Count = this.TeilnehmerModulItem?.ModulVeranstaltungen.Count + this.TeilnehmerModulItem?.ModulVeranstaltungenBuchbar.Count, Title = "Veranstaltungen", IconCssClass = this.fontawesome.Veranstaltungen, Visible = this.TeilnehmerModulItem?.HasVeranstaltungen ?? false },
-                    new ContentTemplateItem { Id = 7, Count = this.TeilnehmerModulItem?.Arbeitsunterlagen.Count, Title = this.IsHochschule ? "Aktuelle Informationen" : "Arbeitsmaterialien" , IconCssClass = this.fontawesome.Arbeitsunterlagen, Visible = this.TeilnehmerModulItem?.Arbeitsunterlagen.Any() == true },
-                    new ContentTemplateItem { Id = 8, Count = this.TeilnehmerModulItem?.StudiumLeistungen.Count, Title = "Prüfungsleistungen", IconCssClass = this.fontawesome.Pruefungsleistungen, Visible = this.TeilnehmerModulItem?.StudiumLeistungen?.Any() == true },
-                    new ContentTemplateItem { Id = 9, Count = this.TeilnehmerModulItem?.ModulDozenten.Count, Title = "Dozierende", IconCssClass = this.fontawesome.Dozent, Visible = this.TeilnehmerModulItem?.ModulDozenten?.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulLehreinheiten, Count = this.TeilnehmerModulItem?.Lehreinheiten.Count, Title = "Studienhefte", IconCssClass = this.fontawesome.Lehreinheiten, Visible = this.TeilnehmerModulItem?.Lehreinheiten.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulPodcasts, Count = this.TeilnehmerModulItem?.Podcasts.Count, Title = "Podcasts", IconCssClass = this.fontawesome.Podcast, Visible = this.TeilnehmerModulItem?.Podcasts.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulOnlinevorlesungen, Count = this.TeilnehmerModulItem?.OnlineVorlesungen.Count, Title = "Online-Vorlesungen", IconCssClass = this.fontawesome.Videos, Visible = this.TeilnehmerModulItem?.OnlineVorlesungen.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulWebbasedTraining, Count = this.TeilnehmerModulItem?.WebbasedTraining.Count, Title = "Webbased-Training", IconCssClass = this.fontawesome.WebBasedTraining, Visible = this.TeilnehmerModulItem?.WebbasedTraining.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulWebcast, Count = this.TeilnehmerModulItem?.Webcast.Count, Title = "Webcast", IconCssClass = this.fontawesome.WebCast, Visible = this.TeilnehmerModulItem?.Webcast.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulTerminErgebnisse, Count = this.TeilnehmerModulItem?.ModulVeranstaltungen.Count + this.TeilnehmerModulItem?.ModulVeranstaltungenBuchbar.Count, Title = "Veranstaltungen", IconCssClass = this.fontawesome.Veranstaltungen, Visible = this.TeilnehmerModulItem?.HasVeranstaltungen ?? false },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulUntarlagenSonstige, Count = this.TeilnehmerModulItem?.Arbeitsunterlagen.Count, Title = this.IsHochschule ? "Aktuelle Informationen" : "Arbeitsmaterialien" , IconCssClass = this.fontawesome.Arbeitsunterlagen, Visible = this.TeilnehmerModulItem?.Arbeitsunterlagen.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulLeistungen, Count = this.TeilnehmerModulItem?.StudiumLeistungen.Count, Title = "Prüfungsleistungen", IconCssClass = this.fontawesome.Pruefungsleistungen, Visible = this.TeilnehmerModulItem?.StudiumLeistungen?.Any() == true },
+                    new ContentTemplateItem { Id = (int)CampusMenuTemplate.ModulDozenten, Count = this.TeilnehmerModulItem?.ModulDozenten.Count, Title = "Dozierende", IconCssClass = this.fontawesome.Dozent, Visible = this.TeilnehmerModulItem?.ModulDozenten?.Any() == true },
                     new ContentTemplateItem { Id = 10, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontawesome.Praxisberichte, Visible = false },
                     new ContentTemplateItem { Id = 11, Count = 0, Title = "Modulevaluation", IconCssClass = this.fontawesome.Module, Visible = false },
                     new ContentTemplateItem { Id = 12, Count = 0, Title = "Praxisberichte", IconCssClass = this.fontawesome.Praxisberichte, Visible = false },

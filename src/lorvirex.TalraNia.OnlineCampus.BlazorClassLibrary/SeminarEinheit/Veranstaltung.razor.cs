@@ -145,7 +145,7 @@ public partial class Veranstaltung
                     && TeilnehmerSeminarEinheit.SeminarFormId != 4
                     && TeilnehmerSeminarEinheit.SeminarFormId != 8
                     && TeilnehmerSeminarEinheit.SeminarFormId != 5
-                    && (TeilnehmerSeminarEinheit.SeminarFormId != 3 || (Settings?.UseLzKlausurAbsage ?? false))
+                    && (TeilnehmerSeminarEinheit.SeminarFormId != (int)SeminarFormCodes.Lernzielpfuefung || (Settings?.UseLzKlausurAbsage ?? false))
                     && (TeilnehmerSeminarEinheit.AblaufDatum > DateTime.Today || TeilnehmerSeminarEinheit.SeminarTyp == "Online-Tutorium")
                     && (!TeilnehmerSeminarEinheit.IsModulFromSeminarBestanden || TeilnehmerSeminarEinheit.Angemeldet));
             }
