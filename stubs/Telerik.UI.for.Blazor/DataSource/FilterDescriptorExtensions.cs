@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for Blazor (Telerik.DataSource), written from the library's callers.
-// Only SelectMemberDescriptors: the library declares GetFiltersForMember & co. itself (§1.2).
+// Only SelectMemberDescriptors: the library declares GetFiltersForMember & co. itself.
 namespace Telerik.DataSource;
 
 public static class FilterDescriptorExtensions

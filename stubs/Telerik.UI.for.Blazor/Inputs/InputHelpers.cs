@@ -11,7 +11,7 @@ namespace Telerik.Blazor.Components;
 internal static class InputHelpers
 {
     /// <summary>
-    /// The order every input follows (§3.2): first ValueChanged, then
+    /// The order every input follows: first ValueChanged, then
     /// EditContext.NotifyFieldChanged(ValueExpression) when a context is cascaded.
     /// The caller raises OnChange/OnBlur/OnClose afterwards.
     /// </summary>

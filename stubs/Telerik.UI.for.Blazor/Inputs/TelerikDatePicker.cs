@@ -39,7 +39,7 @@ public class TelerikDatePicker<T> : ComponentBase
     [Parameter] public EventCallback OnBlur { get; set; }
     [Parameter] public EventCallback OnClose { get; set; }
 
-    // Accepted for the library's markup (§1.5); the native input ignores them.
+    // Accepted for the library's markup; the native input ignores them.
     [Parameter] public string? FormatString { get; set; }
     [Parameter] public bool ShowPopupButton { get; set; } = true;
     [Parameter] public bool AutoFormat { get; set; }

@@ -3,7 +3,7 @@
 // Every component calls only the functions on window.telerikStandIn, from OnAfterRenderAsync.
 window.telerikStandIn = window.telerikStandIn || {};
 
-// ---- layout (base helper) ----
+// ---- layout ----
 
 // MediaQuery: reports matchMedia(query).matches now and on every change. Returns an id for unmatchMedia.
 telerikStandIn._mediaListeners = telerikStandIn._mediaListeners || {};
@@ -85,9 +85,7 @@ telerikStandIn.showPdf = function (iframe, content) {
     iframe.src = url;
 };
 
-// ---- end of layout (base helper) part; other helpers append below ----
-
-// ---- forms helper: upload ----
+// ---- upload ----
 
 // Upload: POSTs inputElement.files[index] as multipart/form-data to url, the file in the field `field`
 // and every entry of `data` (RequestData; null values are left out) as an extra field. fetch sends the
